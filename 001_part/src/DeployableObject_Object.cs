@@ -4,7 +4,7 @@ using UnityEngine;
 /// Preview for a deployable object. It follows the player, snaps to a quarter-unit grid and to
 /// 90-degree turns, and turns red while it overlaps anything outside the ignore list.
 /// </summary>
-public class DeployableObject_Object : MonoBehaviour
+public class DeployableObject_Object : DeployableObjectController
 {
 	private Transform _transform;
 	private Transform playerTransform;
@@ -29,13 +29,7 @@ public class DeployableObject_Object : MonoBehaviour
 
 	private Vector3 v3BackBottomRight;
 
-	public bool isPlacable = true;
-
 	private Color color = Color.green;
-
-	public Vector3 lastSnappedPosition;
-	
-	public Quaternion lastSnappedRotation;
 
 	void Start ()
 	{
@@ -93,18 +87,6 @@ public class DeployableObject_Object : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Placement is allowed only while no blocking trigger overlap has been reported.
-	/// </summary>
-	public bool TryDeploy ()
-	{
-		if (!isPlacable) {
-			return false;
-		}
-
-		return true;
-	}
-	
 	/// <summary>
 	/// Rotation is set before position, so the corner calculation below uses this frame's rotation.
 	/// </summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Preview for building parts. Each Snap flag enables one kind of target that the crosshair ray can
 /// snap to.
 /// </summary>
-public class Deployable_BuildingComponent : MonoBehaviour
+public class Deployable_BuildingComponent : DeployableObjectController
 {
 	private Transform _transform;
 	private Transform playerTransform;
@@ -26,12 +26,6 @@ public class Deployable_BuildingComponent : MonoBehaviour
 	private Vector3 v3BackTopLeft;
 
 	private Vector3 v3BackTopRight;
-	
-	public bool isPlacable = true;
-	
-	public Vector3 lastSnappedPosition;
-	
-	public Quaternion lastSnappedRotation;
 
 	/// <summary>
 	/// Read once in Start. Snapping and floor fitting only happen while this is below 4.

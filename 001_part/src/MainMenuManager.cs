@@ -266,7 +266,7 @@ public class MainMenuManager : MonoBehaviour
             if (OverlapWindowString != string.Empty)
             {
                 OverlapWindowString = string.Empty;
-                OverlapWindowObject.GetComponent<PanelSlider>().SlideClose();
+                OverlapWindowObject.GetComponent<WindowSlider>().SlideClose();
             }
 
 

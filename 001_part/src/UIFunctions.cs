@@ -104,7 +104,7 @@ public class UIFunctions : MonoBehaviour {
 	/// Sets icon, label and child-0 name of both action buttons. Anything the player is colliding
 	/// with takes precedence over the held item. The method does nothing while "_UI" is absent.
 	/// </summary>
-	public static void DoActionButtonDisplay( Inventory_Item _item)
+	public static void DoActionButtonDisplay( Inventory_Item _item = null)
 	{ 
 		if(GameObject.Find("_UI") == null)
 			return;

@@ -1,0 +1,95 @@
+// The start: does the engine's part for the game's scripts. It loads the level named on the
+// command line (built by Scenes.cs), runs 60 frames a second and reads commands, one a line.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+    const float Frame = 1f / 60f;
+
+    public static void Main(string[] args)
+    {
+        string level = "menu";
+        string prefs = "playerprefs.txt";
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--platform") Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[++i], true);
+            else if (args[i] == "--prefs") prefs = args[++i];
+            else level = args[i];
+        }
+        PlayerPrefs.Path = prefs;
+        Scenes.Register();
+        Host.LoadLevel(Scenes.LevelIndex(level));
+        Host.RunFrame(Frame);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0) continue;
+            if (w[0] == "quit") break;
+            try { Command(w); }
+            catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+        }
+        PlayerPrefs.Save();
+    }
+
+    static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    static void Run(float seconds)
+    {
+        for (int n = (int)Math.Round(seconds * 60); n > 0; n--) Host.RunFrame(Frame);
+    }
+
+    static void Command(string[] w)
+    {
+        string rest = string.Join(" ", w.Skip(1));
+        switch (w[0])
+        {
+            case "wait": Run(Num(w[1])); break;
+            case "key":
+                KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1], true);
+                Input.SetKey(key, true); Host.RunFrame(Frame);
+                Input.SetKey(key, false); Host.RunFrame(Frame);
+                break;
+            case "button":
+                Input.SetButton(rest, true); Host.RunFrame(Frame);
+                Input.SetButton(rest, false); Host.RunFrame(Frame);
+                break;
+            case "hold":
+                Input.SetMouseButton(0, true); Run(Num(w[2]));
+                Input.SetMouseButton(0, false); Host.RunFrame(Frame);
+                break;
+            case "axis":
+                Input.SetAxis(w[1], Num(w[2])); Run(Num(w[3]));
+                Input.SetAxis(w[1], 0); Host.RunFrame(Frame);
+                break;
+            case "click": Scenes.Click(Find(rest)); break;
+            case "drag": Scenes.Drag(Find(w[1]), Num(w[2])); break;
+            case "send":
+                GameObject target = Find(w[1]);
+                if (w.Length > 3) target.SendMessage(w[2], Arg(string.Join(" ", w.Skip(3))));
+                else target.SendMessage(w[2]);
+                Host.RunFrame(Frame);
+                break;
+            case "show": Console.Write(Scenes.Show()); break;
+            case "prefs": Console.WriteLine(w[1] + " = " + PlayerPrefs.GetString(w[1]) + PlayerPrefs.GetInt(w[1]) + " " + PlayerPrefs.GetFloat(w[1])); break;
+            default: Console.WriteLine("unknown command: " + w[0]); break;
+        }
+    }
+
+    static object Arg(string s)
+    {
+        int i;
+        if (int.TryParse(s, out i)) return i;
+        return s;
+    }
+
+    static GameObject Find(string name)
+    {
+        GameObject o = GameObject.Find(name);
+        if (o == null) throw new Exception("no active object named " + name);
+        return o;
+    }
+}
