@@ -74,7 +74,7 @@ public static class Program
                 Host.RunFrame(Frame);
                 break;
             case "show": Console.Write(Scenes.Show()); break;
-            case "prefs": Console.WriteLine(w[1] + " = " + PlayerPrefs.GetString(w[1]) + PlayerPrefs.GetInt(w[1]) + " " + PlayerPrefs.GetFloat(w[1])); break;
+            case "prefs": Console.WriteLine(rest + " = " + Scenes.Pref(rest)); break;
             default: Console.WriteLine("unknown command: " + w[0]); break;
         }
     }
@@ -88,7 +88,8 @@ public static class Program
 
     static GameObject Find(string name)
     {
-        GameObject o = GameObject.Find(name);
+        // The manager's windows and panels are copies of prefabs, named "<prefab>(Clone)".
+        GameObject o = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
         if (o == null) throw new Exception("no active object named " + name);
         return o;
     }

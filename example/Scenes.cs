@@ -106,6 +106,15 @@ public static class Scenes
         Host.RunFrame();
     }
 
+    /// <summary>A PlayerPrefs value, whichever of string, int or float it was saved as.</summary>
+    public static string Pref(string key)
+    {
+        if (!PlayerPrefs.HasKey(key)) return "(none)";
+        if (PlayerPrefs.GetString(key) != "") return PlayerPrefs.GetString(key);
+        if (PlayerPrefs.GetInt(key) != 0) return PlayerPrefs.GetInt(key).ToString();
+        return PlayerPrefs.GetFloat(key).ToString(System.Globalization.CultureInfo.InvariantCulture);
+    }
+
     public static string Show()
     {
         StringBuilder s = new StringBuilder();
@@ -116,12 +125,16 @@ public static class Scenes
             MainMenuManager m = manager.GetComponent<MainMenuManager>();
             s.AppendLine("window: " + m.WindowString + " | left: " + m.LeftPanelString + " | right: " + m.RightPanelString + " | overlap: " + m.OverlapWindowString);
         }
+        GameObject menus = GameObject.Find("MainMenus");
+        if (menus != null) s.AppendLine("main menus at x " + menus.transform.position.x + (GameObject.Find("Logo").GetComponent<GUITexture>().enabled ? ", logo shown" : ", logo hidden"));
+        if (GameController.instance != null) s.AppendLine("input paused: " + GameController.instance.pausedInput + ", cursor locked: " + Screen.lockCursor);
         GameObject config = GameObject.Find("Button_Config_Window");
         if (config != null) s.AppendLine("top-right button: " + config.GetComponent<ButtonActionToggleWindowPanel>().window);
         foreach (GameObject o in Host.AllObjects.Where(g => g.activeInHierarchy))
         {
             GUIText t = o.GetComponent<GUIText>();
-            if (t != null && t.enabled && !string.IsNullOrEmpty(t.text)) s.AppendLine("  " + o.name + ": " + t.text);
+            bool onScreen = o.transform.position.x >= 0 && o.transform.position.x <= 1;
+            if (t != null && t.enabled && onScreen && !string.IsNullOrEmpty(t.text)) s.AppendLine("  " + o.name + ": " + t.text);
         }
         GameObject player = GameObject.FindWithTag("Player");
         if (player != null && CurrentGame.instance != null)
