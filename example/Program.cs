@@ -58,11 +58,22 @@ public static class Program
                 Input.SetButton(rest, false); Host.RunFrame(Frame);
                 break;
             case "hold":
-                Input.SetMouseButton(0, true); Run(Num(w[2]));
-                Input.SetMouseButton(0, false); Host.RunFrame(Frame);
+                // "hold mouse SECONDS" holds the left button, "hold NAME SECONDS" a virtual button;
+                // without SECONDS it stays held until "hold NAME 0".
+                float secs;
+                bool timed = float.TryParse(w[w.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out secs);
+                string held = string.Join(" ", w.Skip(1).Take(w.Length - (timed ? 2 : 1)));
+                if (held == "mouse") Input.SetMouseButton(0, true); else Input.SetButton(held, true);
+                if (!timed) break;
+                Run(secs);
+                if (held == "mouse") Input.SetMouseButton(0, false); else Input.SetButton(held, false);
+                Host.RunFrame(Frame);
                 break;
             case "axis":
-                Input.SetAxis(w[1], Num(w[2])); Run(Num(w[3]));
+                // Without SECONDS the axis stays held until the next "axis NAME 0".
+                Input.SetAxis(w[1], Num(w[2]));
+                if (w.Length < 4) break;
+                Run(Num(w[3]));
                 Input.SetAxis(w[1], 0); Host.RunFrame(Frame);
                 break;
             case "click": Scenes.Click(Find(rest)); break;
@@ -71,6 +82,14 @@ public static class Program
                 GameObject target = Find(w[1]);
                 if (w.Length > 3) target.SendMessage(w[2], Arg(string.Join(" ", w.Skip(3))));
                 else target.SendMessage(w[2]);
+                Host.RunFrame(Frame);
+                break;
+            case "call":
+                // A static function of the game, as its developer console would call it; the last
+                // argument takes the rest of the line: "call UIFunctions DoStatusBarWarning Low water".
+                System.Reflection.MethodInfo f = typeof(Player).Assembly.GetType(w[1]).GetMethod(w[2]);
+                System.Reflection.ParameterInfo[] ps = f.GetParameters();
+                f.Invoke(null, ps.Select((p, i) => Convert.ChangeType(i < ps.Length - 1 ? w[3 + i] : string.Join(" ", w.Skip(3 + i)), p.ParameterType, CultureInfo.InvariantCulture)).ToArray());
                 Host.RunFrame(Frame);
                 break;
             case "show": Console.Write(Scenes.Show()); break;

@@ -130,25 +130,80 @@ public static class Scenes
         if (GameController.instance != null) s.AppendLine("input paused: " + GameController.instance.pausedInput + ", cursor locked: " + Screen.lockCursor);
         GameObject config = GameObject.Find("Button_Config_Window");
         if (config != null) s.AppendLine("top-right button: " + config.GetComponent<ButtonActionToggleWindowPanel>().window);
+        SettingsPanelPrefab settings = Host.AllObjects.Select(g => g.GetComponent<SettingsPanelPrefab>()).FirstOrDefault(c => c != null && c.gameObject.activeInHierarchy);
+        if (settings != null)
+            s.AppendLine("config page: " + string.Join(", ", settings.TabContents.Where(p => p.activeSelf).Select(p => p.name))
+                + " | ticked: " + string.Join(", ", settings.GetComponentsInChildren<SettingCheckbox>(true).Where(b => b.transform.FindChild("Tick").GetComponent<GUITexture>().enabled).Select(b => b.name))
+                + " | knobs: " + string.Join(", ", settings.GetComponentsInChildren<GUITexture>(true).Where(k => k.name.StartsWith("Knob_")).Select(k => k.name.Substring(5) + " at " + k.transform.position.x.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture))));
+        LanguagePanel languages = Host.AllObjects.Select(g => g.GetComponent<LanguagePanel>()).FirstOrDefault(c => c != null);
+        if (languages != null) s.AppendLine("language flags: " + string.Join(", ", languages.flags.Select(f => f.GetComponent<GUITexture>().texture?.name ?? "-")));
+        GameObject flag = GameObject.Find("MainLanguageFlag");
+        if (flag != null) s.AppendLine("main flag: " + flag.GetComponent<GUITexture>().texture.name);
+        OrbitCamera orbit = Camera.main != null ? Camera.main.GetComponent<OrbitCamera>() : null;
+        if (orbit != null)
+        {
+            WorldManager wm = GameObject.Find("_WorldManager").GetComponent<WorldManager>();
+            s.AppendLine("camera: quality " + QualitySettings.GetQualityLevel() + ", effects " + (orbit.GetComponent<UnityStandardAssets.ImageEffects.Antialiasing>().enabled ? "on" : "off")
+                + ", turn speed " + orbit.turnSpeed + ", far plane " + Camera.main.farClipPlane + ", fog " + RenderSettings.fog
+                + ", water " + GameObject.FindWithTag("Water").GetComponent<UnityStandardAssets.Water.Water>().waterMode + ", grass " + Terrain.activeTerrain.detailObjectDensity
+                + ", volumes " + wm.AmbienceSound.volume + " / " + wm.SecondaryAmbienceSound.volume + " / " + wm.EffectSounds[0].volume);
+        }
         foreach (GameObject o in Host.AllObjects.Where(g => g.activeInHierarchy))
         {
             GUIText t = o.GetComponent<GUIText>();
             bool onScreen = o.transform.position.x >= 0 && o.transform.position.x <= 1;
-            if (t != null && t.enabled && onScreen && !string.IsNullOrEmpty(t.text)) s.AppendLine("  " + o.name + ": " + t.text);
+            if (t == null || !t.enabled || !onScreen || t.color.a <= 0.05f || string.IsNullOrEmpty(t.text)) continue;
+            // A colour other than opaque white (chat lines, fading texts) and a chat line's height are shown too.
+            string look = (t.color.ToString() != Color.white.ToString() ? " " + t.color : "") + (o.GetComponent<ChatTextLine>() != null ? " at y " + o.transform.position.y.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) : "");
+            s.AppendLine("  " + o.name + ": " + t.text + look);
         }
+        // The HUD's stat and skill bars, as the share of their full length.
+        string[] bars = Host.AllObjects.Where(g => g.activeInHierarchy && g.name.StartsWith("ProgressBarPlayerStat"))
+            .Select(g => g.name.Substring(21) + " " + (g.transform.localScale.x / 0.0101311f).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        if (bars.Length > 0) s.AppendLine("bars: " + string.Join(", ", bars));
         GameObject player = GameObject.FindWithTag("Player");
         if (player != null && CurrentGame.instance != null)
         {
-            s.AppendLine("player at " + player.transform.position);
+            s.AppendLine("player at " + player.transform.position + ", model " + (GameObject.Find("MaleCharacter") != null ? "male" : "female") + (GameObject.Find("FireMale") != null || GameObject.Find("FireFemale") != null ? ", on fire" : ""));
+            foreach (GameObject o in Host.AllObjects.Where(g => g.activeInHierarchy && g.GetComponent<BloodFader>() != null))
+                s.AppendLine("blood overlay, alpha " + o.GetComponentInChildren<GUITexture>().color.a.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
             if (WeaponController.instance != null && WeaponController.instance.CurrentItem != null)
-                s.AppendLine("held: " + WeaponController.instance.CurrentItem.ItemName);
+                s.AppendLine("held: " + WeaponController.instance.CurrentItem.ItemName + ", view " + Camera.main.fieldOfView + (WeaponController.instance.crosshairObject.activeSelf ? ", crosshair shown" : ""));
             s.AppendLine("hotbar: " + string.Join(", ", InventoryItemFunctions.GetInventoryItems(0).Take(8).Select(i => i.ItemName + " x" + i.ItemAmount)));
+            firearrows.FPSArrowLauncher bow = Camera.main.GetComponent<firearrows.FPSArrowLauncher>();
+            if (bow != null && bow.Shots.Count > 0) s.AppendLine("arrows: " + string.Join("; ", bow.Shots));
+            ShowWorld(s, player);
         }
         if (AudioSource.History.Count > 0) s.AppendLine("sounds: " + string.Join(", ", AudioSource.History));
         if (GoogleAnalytics.instance != null) s.AppendLine("analytics: " + string.Join(", ", GoogleAnalytics.instance.Screens));
         if (AndroidJavaClass.Calls.Count > 0) s.AppendLine("device calls: " + string.Join(", ", AndroidJavaClass.Calls));
         s.AppendLine("immersive mode: " + ImmersiveModeUnityPlugin.ImmersiveModeEnabled);
         return s.ToString();
+    }
+
+    // What the player is next to, the deploy preview, placed objects and mobs.
+    static void ShowWorld(StringBuilder s, GameObject player)
+    {
+        GameObject near = GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject;
+        if (near != null)
+        {
+            Renderer r = near.GetComponentInChildren<Renderer>();
+            s.AppendLine("near: " + near.name + (r != null && near.GetComponent<InworldItem>() != null && r.material.color.Equals(near.GetComponent<InworldItem>().HighlightColor) ? " (highlighted)" : ""));
+        }
+        GameObject preview = WeaponController.instance == null ? null : WeaponController.instance.CurrentDeployingObject;
+        if (preview != null)
+            s.AppendLine("deploy preview at " + preview.transform.position + (preview.GetComponent<Renderer>().material.color.Equals(Color.red) ? ", red" : ""));
+        foreach (DeploySaving d in Host.AllObjects.Select(o => o.GetComponent<DeploySaving>()).Where(d => d != null && d.DeployID > 0))
+            s.AppendLine("placed: " + d.name + " at " + d.transform.position + ", deploy " + d.DeployID);
+        foreach (MobBrain mob in Host.AllObjects.Select(o => o.GetComponent<MobBrain>()).Where(b => b != null))
+            s.AppendLine(mob.name + " at " + mob.transform.position + ": " + mob.CurrentState + ", health " + mob.GetComponent<MobHealth>().CurrentHealth
+                + ", clips " + string.Join(" ", mob.GetComponent<Animation>().Played));
+        if (player.GetComponent<CharController>().IsSwimming) s.AppendLine("swimming");
+        foreach (ObjectHider h in Host.AllObjects.Select(o => o.GetComponent<ObjectHider>()).Where(h => h != null && h.transform.position.y < -500))
+            s.AppendLine("hidden: " + h.name);
+        string[] effects = Host.AllObjects.Where(o => o.GetComponent<ImpactEffectDeath>() != null).Select(o => o.name).ToArray();
+        if (effects.Length > 0) s.AppendLine("effects: " + string.Join(", ", effects));
+        s.AppendLine("camera target at " + GameObject.Find("CameraTarget").transform.position);
     }
 
     // ---- prefabs ----
@@ -256,18 +311,19 @@ public static class Scenes
         Texture("GenderButton female", m.GenderSelectPanel, 0.6f, 0.5f);
 
         m.InventoryPanelPrefab = Panel("InventoryPanel", "InventoryPanel");
-        m.InventoryPanelPrefab.AddComponent<PlayerInventoryPrefab>().InventoryCells = Cells(m.InventoryPanelPrefab, "InventoryCell", 0.05f);
+        m.InventoryPanelPrefab.AddComponent<PlayerInventoryPrefab>().InventoryCells = Cells(m.InventoryPanelPrefab, "InventoryCell");
         m.ItemInventoryPanelPrefab = Panel("ItemInventoryPanel", "ItemInventoryPanel");
-        m.ItemInventoryPanelPrefab.AddComponent<ItemInventoryPrefab>().InventoryCells = Cells(m.ItemInventoryPanelPrefab, "ItemInventoryCell", 0.55f);
+        m.ItemInventoryPanelPrefab.AddComponent<ItemInventoryPrefab>().InventoryCells = Cells(m.ItemInventoryPanelPrefab, "ItemInventoryCell");
         m.ItemDetailsPrefabLeft = ItemDetails("ItemDetailsInventoryLeft");
         m.ItemDetailsPrefabRight = ItemDetails("ItemDetailsInventoryRight");
         m.ItemInventoryItemDetailsPrefab = ItemDetails("ItemDetailsInventoryLoot");
         m.CraftingItemDetailsPrefab = ItemDetails("ItemDetailsCraft");
 
         m.CraftingPanelPrefab = Panel("CraftingPanel", "CraftingPanel");
-        m.CraftingPanelPrefab.AddComponent<CraftingMainPanelPrefab>().RecipeCells = Enumerable.Range(0, 3).Select(i => Cell("RecipeCell " + i, m.CraftingPanelPrefab, 0.6f, 0.6f - 0.1f * i)).ToArray();
+        m.CraftingPanelPrefab.AddComponent<CraftingMainPanelPrefab>().RecipeCells = Enumerable.Range(0, 3).Select(i => Cell("RecipeCell " + i, m.CraftingPanelPrefab, -0.1f, 0.2f - 0.1f * i)).ToArray();
+        // Placed from the panel's origin: a right panel slides in to (0.75, 0.42).
         for (int i = 0; i < 3; i++)
-            Texture("CraftTab " + i, m.CraftingPanelPrefab, 0.6f + 0.1f * i, 0.75f).AddComponent<CraftingMainPanelTabEffect>();
+            Texture("CraftTab " + i, m.CraftingPanelPrefab, -0.1f + 0.1f * i, 0.33f).AddComponent<CraftingMainPanelTabEffect>();
         m.SmithingPanelPrefab = Panel("SmithingPanel");
         m.SmithingItemDetailsPrefab = Panel("SmithingItemDetailsPanel", "SmithingItemDetailsPanel");
         m.SmithingItemDetailsPrefab.AddComponent<SmithingItemDetailsPrefab>();
@@ -294,33 +350,35 @@ public static class Scenes
         }
     }
 
-    static GameObject[] Cells(GameObject panel, string name, float x)
+    // Around the panel's origin, which PanelSlider moves to its open place on either side.
+    static GameObject[] Cells(GameObject panel, string name)
     {
-        return Enumerable.Range(0, 32).Select(i => Cell(name + " " + i, panel, x + 0.05f * (i % 8), 0.7f - 0.07f * (i / 8))).ToArray();
+        return Enumerable.Range(0, 32).Select(i => Cell(name + " " + i, panel, -0.2f + 0.05f * (i % 8), 0.25f - 0.07f * (i / 8))).ToArray();
     }
 
     static GameObject ItemDetails(string name)
     {
         GameObject p = Panel(name);
         ItemDetailsPrefab details = p.AddComponent<ItemDetailsPrefab>();
-        Texture("ItemDetailsImageIcon", p, 0.75f, 0.7f, "Images/GUI/Transparent", 64, 64);
-        Text("ItemDetailsNameText", p, "", 0.7f, 0.6f);
-        Text("ItemDetailsDescriptionText", p, "", 0.7f, 0.55f);
-        Text("ItemDetailsAmountText", p, "", 0.8f, 0.6f);
+        // Laid out around the panel's origin, which PanelSlider moves to its open place on either side.
+        Texture("ItemDetailsImageIcon", p, 0, 0.3f, "Images/GUI/Transparent", 64, 64);
+        Text("ItemDetailsNameText", p, "", -0.05f, 0.2f);
+        Text("ItemDetailsDescriptionText", p, "", -0.05f, 0.15f);
+        Text("ItemDetailsAmountText", p, "", 0.1f, 0.2f);
         for (int i = 0; i < 5; i++)
         {
-            Text("PositiveEffectItemText " + i, p, "", 0.7f, 0.5f - 0.03f * i);
-            Text("NegativeEffectItemText " + i, p, "", 0.85f, 0.5f - 0.03f * i);
+            Text("PositiveEffectItemText " + i, p, "", -0.05f, 0.1f - 0.03f * i);
+            Text("NegativeEffectItemText " + i, p, "", 0.1f, 0.1f - 0.03f * i);
         }
         details.ThisHealthBar = Make("ItemDetailsHealthBar", p);
-        Texture("CellHealthBARItemDetails", details.ThisHealthBar, 0.75f, 0.3f, "Images/GUI/ProgressBar", 100, 8);
-        details.ThisWornIcon = Texture("ItemDetailsWornIcon", p, 0.85f, 0.7f, "Images/GUI/Transparent");
+        Texture("CellHealthBARItemDetails", details.ThisHealthBar, 0, -0.1f, "Images/GUI/ProgressBar", 100, 8);
+        details.ThisWornIcon = Texture("ItemDetailsWornIcon", p, 0.1f, 0.3f, "Images/GUI/Transparent");
         details.transparentTexture = Art("Images/GUI/Transparent");
         details.UsageButtons = new GameObject[2];
         for (int i = 0; i < 2; i++)
         {
-            details.UsageButtons[i] = Texture("Button " + i, p, 0.7f + 0.1f * i, 0.2f);
-            Text("Button " + i + " Label", details.UsageButtons[i], "", 0.7f + 0.1f * i, 0.2f);
+            details.UsageButtons[i] = Texture("Button " + i, p, -0.05f + 0.1f * i, -0.2f);
+            Text("Button " + i + " Label", details.UsageButtons[i], "", -0.05f + 0.1f * i, -0.2f);
             details.UsageButtons[i].SetActive(false);
         }
         return p;
@@ -446,7 +504,8 @@ public static class Scenes
         GameObject land = Box("Landscape", null, null, new Vector3(100, -0.5f, 100), new Vector3(2000, 1, 2000));
         land.transform.position = new Vector3(100, 0, 100);
         land.AddComponent<Terrain>();
-        Make("Sky Dome").AddComponent<TOD_Sky>().Cycle.Hour = 12;
+        // Noon in the world; the radiated world (level 4), which the game makes cold from the start, is at night.
+        Make("Sky Dome").AddComponent<TOD_Sky>().Cycle.Hour = Application.loadedLevel == 4 ? 0 : 12;
 
         GameObject spawns = Make("SpawnPoints");
         SpawningManager spawning = spawns.AddComponent<SpawningManager>();
@@ -477,7 +536,7 @@ public static class Scenes
         stats.MaleCharacterObject = Make("MaleCharacter", player);
         stats.FemaleCharacterObject = Make("FemaleCharacter", player);
         PlayerFire fire = manager.AddComponent<PlayerFire>();
-        fire.isMale = true;
+        fire.isMale = PlayerPrefs.GetString("CurrentGender " + PlayerPrefs.GetString("CurrentGameID")) == "male";
         fire.FireObjectM = Make("FireMale", stats.MaleCharacterObject);
         fire.FireObjectF = Make("FireFemale", stats.FemaleCharacterObject);
         stats.MaleCharacterObject.SetActive(false);
@@ -524,6 +583,8 @@ public static class Scenes
             Text("PlayerStatText" + skills[i] + "AddedExp", levels, "", 0.97f, 0.9f - 0.04f * i).AddComponent<FadeTextLine>();
         }
         Button<ButtonActionToggleLevelPanel>("ButtonMinimizeLevels", ui, 0.9f, 0.95f);
+        // The back button (as the phone's): steps back, or with nothing open opens the in-game main menu.
+        Button<ButtonActionToggleWindowPanel>("Button_Back", ui, 0.05f, 0.95f).window = "Back";
         Make("ChatPanel", ui).AddComponent<ChatPanelPrefab>();
         Text("GameCrafting", ui, "", 0.5f, 0.3f).AddComponent<GameCraftingWidget>();
 
@@ -578,7 +639,7 @@ public static class Scenes
     static void BuildThings()
     {
         // Ahead of the spawn points (walk "Vertical" 1) and behind them ("Vertical" -1): things to take.
-        string[] ahead = { "Apple", "Apple", "Wheat", "Hound meat", "Longbow", "Arrow", "Arrow", "Arrow" };
+        string[] ahead = { "Apple", "Apple", "Wheat", "Hound meat", "Longbow", "Arrow", "Arrow", "Arrow", "Cooked rabbit meat", "Carrot" };
         for (int i = 0; i < ahead.Length; i++) Pickup(ahead[i], 100, 106 + 4 * i);
         string[] behind = { "Radiation pill", "Potassium", "Potassium", "Iodine", "Iodine", "Foundation steps" };
         for (int i = 0; i < behind.Length; i++) Pickup(behind[i], 100, 96 - 4 * i);
@@ -593,15 +654,22 @@ public static class Scenes
         fire.tag = "fire";
         fire.AddComponent<Fire_Cook>();
         fire.AddComponent<ParticleSystem>().Play();
+        // In front of them (walk "Vertical" 1 there): what the firepit cooks and the forge smelts.
+        Pickup("Bear meat", 87, 104);
+        Pickup("Iron ore", 91, 104);
         GameObject water = Box("Water", null, "Water", new Vector3(75, 0, 100), new Vector3(10, 2, 10), true);
         water.AddComponent<UnityStandardAssets.Water.Water>();
+        water.AddComponent<InworldItem>().ItemName = "Water";
         water.AddComponent<SwimFloor>();
         GameObject foundation = Box("Foundation", null, "BuildingFoundation", new Vector3(96, 1.5f, 104), new Vector3(3, 1, 1));
         foundation.AddComponent<Renderer>();
         foundation.AddComponent<BuildingDamageObject>();
 
         // To the right ("Horizontal" 1): a tree, a rock, and a hound further on.
-        Box("Tree", null, "tree", new Vector3(104.5f, 1, 100), new Vector3(1, 2, 1)).AddComponent<Tree>();
+        GameObject tree = Box("Tree", null, "tree", new Vector3(104.5f, 1, 100), new Vector3(1, 2, 1));
+        tree.AddComponent<Tree>();
+        tree.AddComponent<Renderer>();
+        tree.AddComponent<ObjectHider>();
         Box("Rock", null, "rock", new Vector3(109, 0.5f, 100), new Vector3(1, 1, 1)).AddComponent<Rock>();
         GameObject hound = Box("Hound", null, "enemy", new Vector3(135, 1, 100), new Vector3(1, 2, 1));
         hound.AddComponent<Animation>();
@@ -618,7 +686,10 @@ public static class Scenes
         // What the Foundation steps deploy as: a preview and the placed piece.
         GameObject preview = Box("Deployable_Foundation steps", null, null, Vector3.zero, new Vector3(2, 1, 2), true);
         preview.AddComponent<Renderer>();
-        preview.AddComponent<DeployableObject_Object>().DistanceFromPlayer = 4;
+        preview.AddComponent<MeshFilter>();
+        DeployableObject_Object previewer = preview.AddComponent<DeployableObject_Object>();
+        previewer.DistanceFromPlayer = 4;
+        previewer.TopBoundMultiplier = 1;
         Prefab("Prefabs/Deployables/Deployable_Foundation steps", preview);
         GameObject placed = Box("Deployed_Foundation steps", null, "Interactive", Vector3.zero, new Vector3(2, 1, 2), true);
         placed.AddComponent<Renderer>();

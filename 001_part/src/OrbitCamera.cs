@@ -11,7 +11,7 @@ public class OrbitCamera : MonoBehaviour
 	public float minPitch = -20f;
 	public float maxPitch = 70f;
 
-	private float turnSpeed = 2f;
+	public float turnSpeed = 2f;
 	private float yaw;
 	private float pitch;
 	private Transform target;

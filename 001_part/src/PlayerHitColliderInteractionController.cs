@@ -116,7 +116,6 @@ public class PlayerHitColliderInteractionController : MonoBehaviour
 		//fire and forge        
 		
 		Debug.Log("h1");
-		InteractiveItemIsSelected = false;
 		// Unlike activation, taking needs the InworldItem on the collider object itself.
 		Inventory_Item item = InventoryItemList.getItemClass(currentCollidingObject.GetComponent<InworldItem>().ItemName);
 		
@@ -154,6 +153,7 @@ public class PlayerHitColliderInteractionController : MonoBehaviour
 			}
 		}
 		
+		InteractiveItemIsSelected = false;
 		// Takeable items are removed only if the inventory accepts them (non-null result).
 		// Destroyable items are removed without being added. Otherwise the object stays and loses
 		// its highlight.
@@ -177,12 +177,12 @@ public class PlayerHitColliderInteractionController : MonoBehaviour
 			currentCollidingObject.GetComponent<InworldItem>().DeactivateHighlighted();
 		}
 		
-		UIFunctions.RefreshConstantInventory();
-		UIFunctions.DoActionButtonDisplay(InventoryItemFunctions.GetSelectedConstantInventoryItem());
-		
 		// Destroy takes effect at the end of the frame, so the reference is cleared now.
 		Destroy(currentCollidingObject);
 		currentCollidingObject = null;
 		InteractiveItemIsSelected = false;
+		
+		UIFunctions.RefreshConstantInventory();
+		UIFunctions.DoActionButtonDisplay(InventoryItemFunctions.GetSelectedConstantInventoryItem());
 	}
 }

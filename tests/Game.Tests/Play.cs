@@ -15,6 +15,7 @@ public static class Play
         GameMemory.intVariables.Clear();
         GameMemory.floatVariables.Clear();
         Application.platform = RuntimePlatform.WindowsPlayer;
+        ImmersiveModeUnityPlugin.ImmersiveModeEnabled = false;
         Random.InitState(7);
         Scenes.Register();
         if (gameId != null) PlayerPrefs.SetString("CurrentGameID", gameId);
