@@ -80,7 +80,15 @@ public static class Program
             case "drag": Scenes.Drag(Find(w[1]), Num(w[2])); break;
             case "send":
                 GameObject target = Find(w[1]);
-                if (w.Length > 3) target.SendMessage(w[2], Arg(string.Join(" ", w.Skip(3))));
+                string arg = string.Join(" ", w.Skip(3));
+                if (arg.Contains('|'))
+                {
+                    // Several text arguments, split by '|': "send _Manager ToggleWindowPanel |ItemDetails Smith||".
+                    string[] args = arg.Split('|');
+                    Component c = target.GetComponentsInChildren<Component>().First(k => k.gameObject == target && k.GetType().GetMethod(w[2]) != null);
+                    c.GetType().GetMethod(w[2]).Invoke(c, args);
+                }
+                else if (w.Length > 3) target.SendMessage(w[2], Arg(arg));
                 else target.SendMessage(w[2]);
                 Host.RunFrame(Frame);
                 break;

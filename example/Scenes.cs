@@ -284,7 +284,7 @@ public static class Scenes
     {
         GameObject p = Make(name, null, tag);
         p.AddComponent<PanelSlider>().panelSlideDirection = PanelSlider.HorizVertical.Horizontal;
-        Text(name + "Title", p, name, 0.25f, 0.8f);
+        Text(name + "Title", p, name, 0f, 0.4f);
         return p;
     }
 
@@ -327,10 +327,10 @@ public static class Scenes
         m.SmithingPanelPrefab = Panel("SmithingPanel");
         m.SmithingItemDetailsPrefab = Panel("SmithingItemDetailsPanel", "SmithingItemDetailsPanel");
         m.SmithingItemDetailsPrefab.AddComponent<SmithingItemDetailsPrefab>();
-        Text("SmithingQuantityText", m.SmithingItemDetailsPrefab, "1", 0.7f, 0.5f);
+        Text("SmithingQuantityText", m.SmithingItemDetailsPrefab, "1", 0f, 0.1f);
         foreach (string change in new[] { "Decrease", "Increase" })
         {
-            SmithingItemDetailsChangeQuantity button = Texture("SmithingQuantity" + change, m.SmithingItemDetailsPrefab, change == "Decrease" ? 0.65f : 0.75f, 0.5f).AddComponent<SmithingItemDetailsChangeQuantity>();
+            SmithingItemDetailsChangeQuantity button = Texture("SmithingQuantity" + change, m.SmithingItemDetailsPrefab, change == "Decrease" ? -0.05f : 0.05f, 0.1f).AddComponent<SmithingItemDetailsChangeQuantity>();
             button.texture = Art("Images/GUI/Quantity" + change);
             button.hoverTexture = Art("Images/GUI/Quantity" + change + "Hover");
         }

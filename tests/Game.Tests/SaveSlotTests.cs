@@ -35,7 +35,9 @@ public class SaveSlotTests
         Play.Seconds(0.1f);
         Input.SetKey(KeyCode.Alpha0, false);
         Play.Seconds(31);
-        // A second run: memory starts empty and reads the saved PlayerPrefs.
+        // A second run: PlayerPrefs come back from their file and memory starts empty.
+        PlayerPrefs.Save();
+        PlayerPrefs.Path = PlayerPrefs.Path;
         GameMemory.stringVariables.Clear();
         GameMemory.intVariables.Clear();
         GameMemory.floatVariables.Clear();
