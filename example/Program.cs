@@ -70,11 +70,14 @@ public static class Program
                 Host.RunFrame(Frame);
                 break;
             case "axis":
-                // Without SECONDS the axis stays held until the next "axis NAME 0".
-                Input.SetAxis(w[1], Num(w[2]));
-                if (w.Length < 4) break;
-                Run(Num(w[3]));
-                Input.SetAxis(w[1], 0); Host.RunFrame(Frame);
+                // Without SECONDS the axis stays held until the next "axis NAME 0"; NAME may hold a space ("Mouse X").
+                float unused;
+                int numbers = float.TryParse(w[w.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out unused) ? 2 : 1;
+                string axis = string.Join(" ", w.Skip(1).Take(w.Length - 1 - numbers));
+                Input.SetAxis(axis, Num(w[w.Length - numbers]));
+                if (numbers < 2) break;
+                Run(Num(w[w.Length - 1]));
+                Input.SetAxis(axis, 0); Host.RunFrame(Frame);
                 break;
             case "click": Scenes.Click(Find(rest)); break;
             case "drag": Scenes.Drag(Find(w[1]), Num(w[2])); break;

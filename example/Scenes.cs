@@ -164,7 +164,7 @@ public static class Scenes
         GameObject player = GameObject.FindWithTag("Player");
         if (player != null && CurrentGame.instance != null)
         {
-            s.AppendLine("player at " + player.transform.position + ", model " + (GameObject.Find("MaleCharacter") != null ? "male" : "female") + (GameObject.Find("FireMale") != null || GameObject.Find("FireFemale") != null ? ", on fire" : ""));
+            s.AppendLine("player at " + player.transform.position + ", heading " + Mathf.Round(player.transform.eulerAngles.y) + ", model " + (GameObject.Find("MaleCharacter") != null ? "male" : "female") + (GameObject.Find("FireMale") != null || GameObject.Find("FireFemale") != null ? ", on fire" : ""));
             foreach (GameObject o in Host.AllObjects.Where(g => g.activeInHierarchy && g.GetComponent<BloodFader>() != null))
                 s.AppendLine("blood overlay, alpha " + o.GetComponentInChildren<GUITexture>().color.a.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
             if (WeaponController.instance != null && WeaponController.instance.CurrentItem != null)
@@ -666,7 +666,7 @@ public static class Scenes
         foundation.AddComponent<BuildingDamageObject>();
 
         // To the right ("Horizontal" 1): a tree, a rock, and a hound further on.
-        GameObject tree = Box("Tree", null, "tree", new Vector3(104.5f, 1, 100), new Vector3(1, 2, 1));
+        GameObject tree = Box("Tree", null, "tree", new Vector3(105, 4, 100), new Vector3(3, 8, 1));
         tree.AddComponent<Tree>();
         tree.AddComponent<Renderer>();
         tree.AddComponent<ObjectHider>();

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the player (the object tagged Player) by the input axes, relative to where it faces.
+/// Turns the player (the object tagged Player) to the main camera's heading, about the vertical
+/// axis only, and moves it by the input axes relative to where it faces.
 /// Running doubles the speed and swimming halves it. The Player stats on "_PlayerManager" are told
 /// when running starts or stops and when the player starts or stops standing still.
 /// </summary>
@@ -74,6 +75,7 @@ public class CharController : MonoBehaviour
 		{
 			speed = WalkSpeed * 2;
 		}
+		transform.rotation = Quaternion.Euler(0, Camera.main.transform.eulerAngles.y, 0);
 		transform.Translate(new Vector3(h, 0, v) * speed * Time.deltaTime);
 		if(anim != null)
 		{

@@ -1,38 +1,43 @@
 using UnityEngine;
 
 /// <summary>
-/// On the world's main camera: orbits the player (tag Player) by the mouse at the saved
-/// sensitivity, and applies the quality level and draw distance settings.
+/// On the world's main camera: orbits "CameraTarget" (CameraFocus's smoothed point above the
+/// player) by the mouse at the saved sensitivity, hides what carries an ObjectHider and stands
+/// between itself and that point, and applies the quality level and draw distance settings.
 /// </summary>
 public class OrbitCamera : MonoBehaviour
 {
 	public float distance = 6f;
-	public float height = 1.5f;
 	public float minPitch = -20f;
 	public float maxPitch = 70f;
 
 	public float turnSpeed = 2f;
 	private float yaw;
-	private float pitch;
+	// Starts looking a little down over the target; the mouse's Y axis changes it.
+	private float pitch = 5f;
 	private Transform target;
 
 	void Start()
 	{
 		yaw = transform.eulerAngles.y;
-		pitch = transform.eulerAngles.x;
-		target = GameObject.FindWithTag("Player").transform;
+		target = GameObject.Find("CameraTarget").transform;
 	}
 
 	void LateUpdate()
 	{
-		// The camera stays still while a menu pauses input, and keeps following the player.
+		// The camera stays still while a menu pauses input, and keeps following its target.
 		if (!GameController.instance.pausedInput)
 		{
 			yaw += Input.GetAxis("Mouse X") * turnSpeed;
 			pitch = Mathf.Clamp(pitch - Input.GetAxis("Mouse Y") * turnSpeed, minPitch, maxPitch);
 		}
 		transform.rotation = Quaternion.Euler(pitch, yaw, 0);
-		transform.position = target.position + Vector3.up * height - transform.forward * distance;
+		transform.position = target.position - transform.forward * distance;
+		RaycastHit hit;
+		if (Physics.Raycast(transform.position, target.position - transform.position, out hit, distance) && hit.collider.GetComponent<ObjectHider>() != null)
+		{
+			hit.collider.GetComponent<ObjectHider>().SetHidden();
+		}
 	}
 
 	/// <summary>

@@ -221,12 +221,14 @@ public class InventoryTests
     }
 
     [Fact]
-    public void APunchInReachHurtsTheHoundAndTrainsHunting()
+    public void AfterAQuarterTurnRightThePlayerWalksToPlusXAndPunchesTheHoundThatComes()
     {
         Play.World();
-        Walk("Horizontal", 1, 4);
+        Walk("Mouse X", 1, 0.75f);
+        Assert.Equal(90, GameObject.FindWithTag("Player").transform.eulerAngles.y, 1);
+        Walk("Vertical", 1, 4);
+        Assert.Equal(new Vector3(120, 0, 100).ToString(), GameObject.FindWithTag("Player").transform.position.ToString());
         Play.Seconds(2);
-        Walk("Horizontal", 1, 0.2f);
         Assert.Equal("Hound", GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject.name);
         int hunting = PlayerLevelFunctions.GetPlayerExperience("Hunting");
         Mouse(true);
@@ -263,6 +265,7 @@ public class InventoryTests
 
         Play.World();
         Walk("Horizontal", -1, 0.55f);
+        Walk("Mouse Y", -1, 0.1f);
         HoldTool();
         Mouse(true);
         Mouse(false);

@@ -296,8 +296,24 @@ public class WorldTests
         Assert.Equal(new Vector3(90, 0, 80), Player.transform.position);
     }
 
+    static void Walk(string axis, float seconds) { Input.SetAxis(axis, 1); Play.Seconds(seconds); Input.SetAxis(axis, 0); Host.RunFrame(); }
+
     [Fact]
-    public void SwimmingImpactsHidingCameraAndSkillPanel()
+    public void TheTreeHidesWhileItStandsBetweenTheCameraAndThePlayer()
+    {
+        Play.World();
+        Transform tree = GameObject.Find("Tree").transform;
+        Walk("Horizontal", 0.75f);
+        Walk("Vertical", 0.6f);
+        Play.Seconds(0.5f);
+        Assert.Equal(-996, tree.position.y);
+        Walk("Vertical", 1);
+        Play.Seconds(0.25f);
+        Assert.Equal(4, tree.position.y);
+    }
+
+    [Fact]
+    public void SwimmingImpactsCameraAndSkillPanel()
     {
         Play.World();
         CharController swimmer = Player.GetComponent<CharController>();
@@ -313,12 +329,6 @@ public class WorldTests
         Assert.True(impact.activeInHierarchy);
         Play.Seconds(0.2f);
         Assert.Null(GameObject.Find("impactWood(Clone)"));
-
-        GameObject tree = GameObject.Find("Tree");
-        tree.SendMessage("SetHidden");
-        Assert.Equal(-999, tree.transform.position.y);
-        Play.Seconds(0.25f);
-        Assert.Equal(1, tree.transform.position.y);
 
         Play.Seconds(1);
         Assert.Equal(Player.transform.position.x - 0.14f, GameObject.Find("CameraTarget").transform.position.x, 1);
