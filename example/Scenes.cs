@@ -169,7 +169,7 @@ public static class Scenes
                 s.AppendLine("blood overlay, alpha " + o.GetComponentInChildren<GUITexture>().color.a.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
             if (WeaponController.instance != null && WeaponController.instance.CurrentItem != null)
                 s.AppendLine("held: " + WeaponController.instance.CurrentItem.ItemName + ", view " + Camera.main.fieldOfView + (WeaponController.instance.crosshairObject.activeSelf ? ", crosshair shown" : ""));
-            s.AppendLine("hotbar: " + string.Join(", ", InventoryItemFunctions.GetInventoryItems(0).Take(8).Select(i => i.ItemName + " x" + i.ItemAmount)));
+            s.AppendLine("hotbar: " + string.Join(", ", InventoryItemFunctions.GetInventoryItems(0).Take(8).Select(i => i.ItemName + " x" + i.ItemAmount + (i.ItemDegradable ? " (health " + i.CurrentHealth + ")" : ""))));
             firearrows.FPSArrowLauncher bow = Camera.main.GetComponent<firearrows.FPSArrowLauncher>();
             if (bow != null && bow.Shots.Count > 0) s.AppendLine("arrows: " + string.Join("; ", bow.Shots));
             ShowWorld(s, player);
@@ -536,7 +536,6 @@ public static class Scenes
         stats.MaleCharacterObject = Make("MaleCharacter", player);
         stats.FemaleCharacterObject = Make("FemaleCharacter", player);
         PlayerFire fire = manager.AddComponent<PlayerFire>();
-        fire.isMale = PlayerPrefs.GetString("CurrentGender " + PlayerPrefs.GetString("CurrentGameID")) == "male";
         fire.FireObjectM = Make("FireMale", stats.MaleCharacterObject);
         fire.FireObjectF = Make("FireFemale", stats.FemaleCharacterObject);
         stats.MaleCharacterObject.SetActive(false);
@@ -665,12 +664,13 @@ public static class Scenes
         foundation.AddComponent<Renderer>();
         foundation.AddComponent<BuildingDamageObject>();
 
-        // To the right ("Horizontal" 1): a tree, a rock, and a hound further on.
-        GameObject tree = Box("Tree", null, "tree", new Vector3(105, 4, 100), new Vector3(3, 8, 1));
+        // To the right (a quarter turn right, then ahead): a hatchet, a tree, a rock, and a hound further on.
+        Pickup("Hatchet", 104, 99.5f);
+        GameObject tree = Box("Tree", null, "tree", new Vector3(108, 4, 100), new Vector3(3, 8, 1));
         tree.AddComponent<Tree>();
         tree.AddComponent<Renderer>();
         tree.AddComponent<ObjectHider>();
-        Box("Rock", null, "rock", new Vector3(109, 0.5f, 100), new Vector3(1, 1, 1)).AddComponent<Rock>();
+        Box("Rock", null, "rock", new Vector3(113, 0.5f, 100), new Vector3(1, 1, 1)).AddComponent<Rock>();
         GameObject hound = Box("Hound", null, "enemy", new Vector3(135, 1, 100), new Vector3(1, 2, 1));
         hound.AddComponent<Animation>();
         MobAnimator clips = hound.AddComponent<MobAnimator>();
@@ -683,20 +683,29 @@ public static class Scenes
         hound.AddComponent<MobBrain>();
         hound.AddComponent<MobAttack>();
 
-        // What the Foundation steps deploy as: a preview and the placed piece.
-        GameObject preview = Box("Deployable_Foundation steps", null, null, Vector3.zero, new Vector3(2, 1, 2), true);
+        // What the Foundation steps, the chest and the forge deploy as. A placed chest keeps its
+        // cells under its deploy id; a placed forge smelts.
+        Deployable("Foundation steps", new Vector3(2, 1, 2), "Interactive");
+        Deployable("Wooden chest", new Vector3(1, 1, 1), "Interactive").AddComponent<Item_Crate>();
+        Deployable("Forge", new Vector3(1, 1, 1), "forge").AddComponent<Forge_Smelt>();
+    }
+
+    // A deployable item's preview and its placed prefab, whose collider comes on when it is placed.
+    static GameObject Deployable(string itemName, Vector3 size, string tag)
+    {
+        GameObject preview = Box("Deployable_" + itemName, null, null, Vector3.zero, size, true);
         preview.AddComponent<Renderer>();
         preview.AddComponent<MeshFilter>();
         DeployableObject_Object previewer = preview.AddComponent<DeployableObject_Object>();
         previewer.DistanceFromPlayer = 4;
         previewer.TopBoundMultiplier = 1;
-        Prefab("Prefabs/Deployables/Deployable_Foundation steps", preview);
-        GameObject placed = Box("Deployed_Foundation steps", null, "Interactive", Vector3.zero, new Vector3(2, 1, 2), true);
+        Prefab("Prefabs/Deployables/Deployable_" + itemName, preview);
+        GameObject placed = Box("Deployed_" + itemName, null, tag, Vector3.zero, size, true);
         placed.AddComponent<Renderer>();
-        placed.AddComponent<InworldItem>().ItemName = "Foundation steps";
+        placed.AddComponent<InworldItem>().ItemName = itemName;
         placed.AddComponent<DeploySaving>();
         placed.AddComponent<ActivateInworldItem>();
         placed.GetComponent<Collider>().enabled = false;
-        Prefab("Prefabs/Deployed/Deployed_Foundation steps", placed);
+        return Prefab("Prefabs/Deployed/Deployed_" + itemName, placed);
     }
 }

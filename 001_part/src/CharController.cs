@@ -4,7 +4,8 @@ using UnityEngine;
 /// Turns the player (the object tagged Player) to the main camera's heading, about the vertical
 /// axis only, and moves it by the input axes relative to where it faces.
 /// Running doubles the speed and swimming halves it. The Player stats on "_PlayerManager" are told
-/// when running starts or stops and when the player starts or stops standing still.
+/// when running starts or stops and when the player starts or stops standing still, and its
+/// PlayerFire when the player walks into a firepit.
 /// </summary>
 public class CharController : MonoBehaviour
 {
@@ -94,6 +95,17 @@ public class CharController : MonoBehaviour
 				isJumping = false;
 			}
 			transform.position = pos;
+		}
+	}
+
+	/// <summary>
+	/// Walking into a burning firepit (tag "fire") sets the player on fire.
+	/// </summary>
+	void OnTriggerEnter(Collider other)
+	{
+		if(other.tag == "fire")
+		{
+			player.GetComponent<PlayerFire>().SetOnFire();
 		}
 	}
 

@@ -42,13 +42,15 @@ public class GameCraftingWidget : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ready crafts that fit into the inventory are taken.
+	/// Ready crafts that fit into the inventory are taken, each giving its ExperienceGainAmount of
+	/// Crafting experience.
 	/// </summary>
 	public void TryTake()
 	{
 		while(craftingItems.Count > 0 && readyTimes[0] <= Time.time && InventoryItemFunctions.AddItemToInventory(craftingItems[0]) != null)
 		{
 			ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You received") + " " + craftingItems[0].ItemName + " x" + craftingItems[0].ItemAmount + ".");
+			PlayerLevelFunctions.AddPlayerExperience("Crafting", craftingItems[0].ExperienceGainAmount);
 			craftingItems.RemoveAt(0);
 			readyTimes.RemoveAt(0);
 		}

@@ -18,7 +18,8 @@ public class InventoryItemList
 			new Inventory_FoundationSteps(), new Inventory_HoundMeat(), new Inventory_RadiationPill(),
 			new Inventory_SteelIngot(), new Inventory_Stone(), new Inventory_Strawberry(), new Inventory_Wheat(),
 			new Inventory_WolfSkin(), new Inventory_WoodLogs(), new Inventory_Potassium(), new Inventory_Iodine(),
-			new Inventory_Longbow(), new Inventory_Arrow(), new Inventory_Firepit(), new Inventory_BearMeat(), new Inventory_IronOre()
+			new Inventory_Longbow(), new Inventory_Arrow(), new Inventory_Firepit(), new Inventory_BearMeat(), new Inventory_IronOre(),
+			new Inventory_WoodenChest(), new Inventory_Forge(), new Inventory_Hatchet()
 		};
 	}
 

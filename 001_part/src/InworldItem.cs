@@ -38,7 +38,7 @@ public class InworldItem : MonoBehaviour
 	/// <summary>
 	/// A crate opens the player's inventory beside the crate's cells; the open crate's id is kept
 	/// under "CurrentOpenCrateID". A firepit cooks and a forge smelts the held item (Forge_Smelt is
-	/// a Fire_Cook).
+	/// a Fire_Cook). Water (tag "Water") is drunk: each sip raises thirst by 10.
 	/// </summary>
 	public void Activate()
 	{
@@ -50,6 +50,11 @@ public class InworldItem : MonoBehaviour
 		else if(GetComponent<Fire_Cook>() != null)
 		{
 			GetComponent<Fire_Cook>().TryCook();
+		}
+		else if(tag == "Water")
+		{
+			PlayerFunctions.AddPlayerThirst(10);
+			ChatFunctions.AddChatMessage("game", Languages.instance.Translate("You consumed") + " water.");
 		}
 	}
 }

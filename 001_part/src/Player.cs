@@ -85,12 +85,13 @@ public class Player : MonoBehaviour
 	public GameObject FemaleCharacterObject;
 	
 	/// <summary>
-	/// Any stored gender other than "male" shows the female model.
+	/// Any stored gender other than "male" shows the female model; PlayerFire burns the same one.
 	/// </summary>
 	void  Awake()
 	{
 		if (PlayerFunctions.GetPlayerGender() == "male") {
 			MaleCharacterObject.SetActive(true);
+			GetComponent<PlayerFire>().isMale = true;
 		} else {
 			FemaleCharacterObject.SetActive(true);
 		}

@@ -239,39 +239,40 @@ public class InventoryTests
         Assert.Equal(hunting + 5, PlayerLevelFunctions.GetPlayerExperience("Hunting"));
     }
 
-    // No catalogue item is usable on trees, rocks or building pieces, so the test holds one of its
-    // own; it bears the selected cell's name, as a real tool would, and wears the stone there.
-    static void HoldTool()
-    {
-        Give(new Inventory_Stone(), 60);
-        Inventory_Item tool = new Inventory_Item { ItemName = "Stone", ItemDegradable = true };
-        tool.TagsUsableWith.AddRange(new[] { "tree", "rock", "BuildingFoundation" });
-        WeaponController.instance.CurrentItem = tool;
-    }
-
     [Fact]
-    public void AToolOnATreeGivesWoodAndWearsAndOnAFoundationDamagesIt()
+    public void TheHatchetTakenFromTheWorldChopsTheTreeBreaksTheRockAndDamagesAFoundationWearingEachTime()
     {
         Play.World();
-        Walk("Horizontal", 1, 0.6f);
-        HoldTool();
-        int lumbering = PlayerLevelFunctions.GetPlayerExperience("Lumbering");
+        Walk("Mouse X", 1, 0.75f);
+        Walk("Vertical", 1, 0.4f);
+        Press("Fire 1");
+        Assert.Equal("Hatchet", Inv[0].ItemName);
+        Assert.Equal("Use", Play.Text("MainActionButtonLabel"));
+        Walk("Vertical", 1, 0.5f);
+        Play.Seconds(1);
         Mouse(true);
         Mouse(false);
-        Play.Seconds(0.1f);
+        Play.Seconds(1);
         Assert.Equal("Wood logs", Inv[1].ItemName);
-        Assert.Equal(30, Inv[0].ItemAmount);
-        Assert.Equal(lumbering + 5, PlayerLevelFunctions.GetPlayerExperience("Lumbering"));
+        Assert.Equal(470, Inv[0].CurrentHealth);
+        Assert.Equal(5, PlayerLevelFunctions.GetPlayerExperience("Lumbering"));
+        Walk("Vertical", 1, 1.2f);
+        Mouse(true);
+        Mouse(false);
+        Play.Seconds(1);
+        Assert.Equal("Stone", Inv[2].ItemName);
+        Assert.Equal(440, Inv[0].CurrentHealth);
+        Assert.Equal(5, PlayerLevelFunctions.GetPlayerExperience("Mining"));
 
         Play.World();
         Walk("Horizontal", -1, 0.55f);
         Walk("Mouse Y", -1, 0.1f);
-        HoldTool();
+        Give(new Inventory_Hatchet());
         Mouse(true);
         Mouse(false);
-        Play.Seconds(0.1f);
+        Play.Seconds(1);
         Assert.Equal(90, GameObject.Find("Foundation").GetComponent<BuildingDamageObject>().Health);
-        Assert.Equal(30, Inv[0].ItemAmount);
+        Assert.Equal(470, Inv[0].CurrentHealth);
         Assert.Contains("StoneHit", string.Join(",", AudioSource.History));
     }
 

@@ -116,16 +116,17 @@ public class SurvivalTests
     }
 
     [Fact]
-    public void OnFireThePlayerLosesTenASecondForFiveSeconds()
+    public void WalkingIntoTheFirepitSetsThePlayerOnFireLosingTenASecondForFiveSeconds()
     {
         Play.World();
-        PlayerFire fire = GameObject.Find("_PlayerManager").GetComponent<PlayerFire>();
-        fire.SetOnFire();
+        Transform player = GameObject.FindWithTag("Player").transform;
+        Input.SetAxis("Horizontal", -1); Play.Seconds(2.5f); Input.SetAxis("Horizontal", 0);
         Assert.NotNull(GameObject.Find("FireMale"));
         Assert.Equal(1, Overlays());
         Play.Seconds(1.1f);
         Assert.Equal(90, PlayerFunctions.GetPlayerHealth());
-        fire.SetOnFire();
+        player.position = new Vector3(90, 0, 100); Host.RunFrame();
+        player.position = new Vector3(87, 0, 100); Host.RunFrame();
         Play.Seconds(4.5f);
         Assert.Null(GameObject.Find("FireMale"));
         Assert.Equal(60, PlayerFunctions.GetPlayerHealth());

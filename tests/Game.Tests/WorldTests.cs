@@ -143,6 +143,45 @@ public class WorldTests
     }
 
     [Fact]
+    public void AnEmptyChestAndAnIdleForgeAreTakenPlacedAndStandAgainAfterALoad()
+    {
+        Play.World();
+        At(95.5f, 100);
+        Press("SecondaryActionButton");
+        At(91, 100);
+        Press("SecondaryActionButton");
+        Assert.Equal("Wooden chest x1, Forge x1", Items());
+        At(100, 100);
+        Key(KeyCode.Alpha1);
+        Press("MainActionButton");
+        At(103, 100);
+        Key(KeyCode.Alpha2);
+        Press("MainActionButton");
+        Assert.Equal("", Items());
+
+        Play.Load(2);
+        GameObject chest = GameObject.Find("Deployed_Wooden chest(Clone)");
+        Assert.Equal(new Vector3(100, 0.5f, 104), chest.transform.position);
+        Assert.Equal(1, chest.GetComponent<Item_Crate>().CrateID);
+        Assert.Equal(new Vector3(103, 0.5f, 104), GameObject.Find("Deployed_Forge(Clone)").transform.position);
+        At(100, 101.5f);
+        Press("SecondaryActionButton");
+        Assert.Equal("Wooden chest x1", Items());
+    }
+
+    [Fact]
+    public void WaterIsDrunkByInteractingWithIt()
+    {
+        Play.World();
+        PlayerFunctions.SetPlayerThirst(50);
+        Walk("Mouse X", -1, 0.75f);
+        At(82, 100);
+        Input.SetMouseButton(0, true); Host.RunFrame(); Input.SetMouseButton(0, false); Host.RunFrame();
+        Assert.Equal("Thirst: 60%", Play.Text("PlayerStatTextThirst"));
+        Assert.Contains("You consumed water.", Chat());
+    }
+
+    [Fact]
     public void ThePreviewTurnsRedOverAnotherObjectAndCannotBePlacedThere()
     {
         Play.World();
@@ -211,6 +250,7 @@ public class WorldTests
         Assert.Equal("Radiation pill x3: Press F to take (+1)", Play.Text("GameCrafting"));
         GameObject.Find("GameCrafting").GetComponent<GameCraftingWidget>().TryTake();
         Assert.Equal("Radiation pill x3", Items());
+        Assert.Equal(85, PlayerLevelFunctions.GetPlayerExperience("Crafting"));
     }
 
     [Fact]
@@ -296,18 +336,18 @@ public class WorldTests
         Assert.Equal(new Vector3(90, 0, 80), Player.transform.position);
     }
 
-    static void Walk(string axis, float seconds) { Input.SetAxis(axis, 1); Play.Seconds(seconds); Input.SetAxis(axis, 0); Host.RunFrame(); }
+    static void Walk(string axis, float value, float seconds) { Input.SetAxis(axis, value); Play.Seconds(seconds); Input.SetAxis(axis, 0); Host.RunFrame(); }
 
     [Fact]
     public void TheTreeHidesWhileItStandsBetweenTheCameraAndThePlayer()
     {
         Play.World();
         Transform tree = GameObject.Find("Tree").transform;
-        Walk("Horizontal", 0.75f);
-        Walk("Vertical", 0.6f);
+        Walk("Horizontal", 1, 1.35f);
+        Walk("Vertical", 1, 0.6f);
         Play.Seconds(0.5f);
         Assert.Equal(-996, tree.position.y);
-        Walk("Vertical", 1);
+        Walk("Vertical", 1, 1);
         Play.Seconds(0.25f);
         Assert.Equal(4, tree.position.y);
     }
