@@ -518,14 +518,15 @@ public static class Scenes
 
     static void BuildPlayer(MainMenuManager m)
     {
-        GameObject player = Box("Player", null, "Player", new Vector3(100, 0, 100), new Vector3(1, 2, 1));
+        // Built away from the spawn points: SpawningManager puts the player in place.
+        GameObject player = Box("Player", null, "Player", Vector3.zero, new Vector3(1, 2, 1));
         player.layer = 2;
         CharController controller = player.AddComponent<CharController>();
         controller.anim = player.AddComponent<Animator>();
-        GameObject hit = Box("PlayerHitCollider", player, null, new Vector3(100, 0, 101.5f), new Vector3(2, 2, 2), true);
+        GameObject hit = Box("PlayerHitCollider", player, null, new Vector3(0, 0, 1.5f), new Vector3(2, 2, 2), true);
         hit.layer = 2;
         hit.AddComponent<PlayerHitColliderInteractionController>();
-        GameObject holder = Make("WeaponHolder", player, null, 100, 1, 100);
+        GameObject holder = Make("WeaponHolder", player, null, 0, 1, 0);
         holder.AddComponent<WeaponHolder>().ArrowHolder = Make("ArrowHolder", holder);
         Make("WORN_Longbow", holder).AddComponent<Animation>();
         holder.GetComponent<WeaponHolder>().ArrowHolder.SetActive(false);

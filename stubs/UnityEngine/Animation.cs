@@ -1,6 +1,6 @@
 // Stand-in for the engine's animation components: Animation (legacy clips by name), Animator
-// (parameters by name) and ParticleSystem. Nothing moves; each keeps what it was asked to do,
-// so that the host can show it.
+// (parameters by name) and ParticleSystem. Nothing moves; the first two keep what they were
+// asked to do, so that the host can show it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,13 +9,11 @@ namespace UnityEngine
     {
         /// <summary>Every clip asked for by CrossFade or PlayQueued, in order.</summary>
         public List<string> Played = new List<string>();
-        /// <summary>Clips waiting behind the current one (PlayQueued).</summary>
-        public List<string> Queued = new List<string>();
         /// <summary>The clip playing now (the last one cross-faded to).</summary>
         public string LastPlayed;
 
-        public void CrossFade(string animation, float fadeLength = 0.3f) { Played.Add(animation); LastPlayed = animation; Queued.Clear(); }
-        public void PlayQueued(string animation) { Played.Add(animation); Queued.Add(animation); }
+        public void CrossFade(string animation, float fadeLength = 0.3f) { Played.Add(animation); LastPlayed = animation; }
+        public void PlayQueued(string animation) { Played.Add(animation); }
     }
 
     public class Animator : Behaviour
@@ -31,9 +29,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        /// <summary>How many times Play was called.</summary>
-        public int PlayCount;
-        public void Play() { isPlaying = true; PlayCount++; }
+        // Nothing is drawn, so there is nothing to start.
+        public void Play() { }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the engine's sound: AudioClip (a name only; the sounds are not shipped) and
-// AudioSource, which plays nothing but keeps what it was asked to play, per source (Played)
-// and for the whole run (AudioSource.History), so that the host can show it.
+// AudioSource, which plays nothing but keeps what it was asked to play for the whole run
+// (AudioSource.History), so that the host can show it.
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -14,13 +14,10 @@ namespace UnityEngine
         public static readonly List<string> History = new List<string>();
 
         public float volume = 1f;
-        /// <summary>The clips this source was asked to play, in order.</summary>
-        public List<string> Played = new List<string>();
 
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             string clipName = clip != null ? clip.name : "(no clip)";
-            Played.Add(clipName);
             History.Add(name + ": " + clipName + " (" + (volume * volumeScale).ToString("0.###", CultureInfo.InvariantCulture) + ")");
         }
     }

@@ -26,9 +26,6 @@ namespace UnityEngine
         internal static int dispatchDepth;
         static string resourcesRoot;
 
-        /// <summary>Exceptions thrown by game scripts during messages (logged, then play goes on).</summary>
-        public static readonly List<Exception> Errors = new List<Exception>();
-
         /// <summary>The scene's objects (children and inactive ones too), in creation order.</summary>
         public static IReadOnlyList<GameObject> AllObjects => sceneObjects.ToArray();
 
@@ -58,7 +55,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in sceneObjects) { go.destroyed = true; go.inScene = false; foreach (Component c in go.components) c.destroyed = true; }
             sceneObjects.Clear(); sceneComponents.Clear(); coroutines.Clear();
-            pendingDestroys.Clear(); pendingAwake.Clear(); Errors.Clear();
+            pendingDestroys.Clear(); pendingAwake.Clear();
             loadingDepth = 0; dispatchDepth = 0; pendingLevel = null; inFrame = false;
             Time.ResetState(); Input.Clear(); Application.ResetState(); Physics.ResetState(); Screen.ResetState();
             GUI.color = Color.white; RenderSettings.fog = false; QualitySettings.ResetState();
@@ -289,7 +286,6 @@ namespace UnityEngine
 
         internal static void Report(Exception e)
         {
-            Errors.Add(e);
             Debug.LogException(e);
         }
 
@@ -491,7 +487,7 @@ namespace UnityEngine
         internal static void ResetState() { time = deltaTime = 0f; timeScale = 1f; frameCount = 0; }
     }
 
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
+    public enum RuntimePlatform { WindowsPlayer, IPhonePlayer, Android }
 
     public static class Application
     {
@@ -501,7 +497,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = DefaultPlatform;
 
         // From game code the load happens at the end of the frame.
-        public static void LoadLevel(int index) => Host.RequestLoad(index);
         public static void LoadLevel(string name)
         {
             int index = Host.LevelIndex(name);

@@ -47,7 +47,6 @@ namespace UnityEngine
         Transform ownTransform;
         string tagName = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool addToScene)
         {
@@ -113,7 +112,6 @@ namespace UnityEngine
             foreach (Transform child in go.ownTransform.children) Collect(child.gameObject, includeInactive, into);
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             if (!Host.Deliver(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
@@ -170,8 +168,6 @@ namespace UnityEngine
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            owner.SendMessage(methodName, value, options);
 
         // Called on a fresh copy made by Instantiate once its fields are copied.
         internal virtual void AfterCopy() { }

@@ -75,7 +75,6 @@ namespace UnityEngine
     {
         internal TextAsset(string text) { this.text = text; }
         public string text { get; }
-        public override string ToString() => text;
     }
 
     public static class Resources
@@ -93,19 +92,6 @@ namespace UnityEngine
         {
             prefabs[path] = prefab;
             Host.TakeOutOfScene(prefab);
-        }
-
-        /// <summary>Builds a prefab with Awake held back (as in a level load), then registers it.</summary>
-        public static GameObject Register(string path, Func<GameObject> build)
-        {
-            Host.BeginLoading();
-            try
-            {
-                GameObject prefab = build();
-                Register(path, prefab);
-                return prefab;
-            }
-            finally { Host.EndLoading(); }
         }
 
         internal static void ClearRegistry() { prefabs.Clear(); placeholders.Clear(); }

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World = 0, Self = 1 }
-
     public class Transform : Component
     {
         Vector3 localPos = Vector3.zero;
@@ -18,7 +16,6 @@ namespace UnityEngine
 
         internal Transform() { }
 
-        public Vector3 localPosition { get => localPos; set => localPos = value; }
         public Vector3 localScale { get => localScl; set => localScl = value; }
         public Vector3 lossyScale => parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl);
 
@@ -95,8 +92,8 @@ namespace UnityEngine
         }
         public Transform FindChild(string path) => Find(path);
 
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
-            position += relativeTo == Space.Self ? rotation * translation : translation;
+        // Moves along the transform's own axes.
+        public void Translate(Vector3 translation) => position += rotation * translation;
 
         internal bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (ReferenceEquals(t, p)) return true; return false; }
         // Used by Host when a hierarchy is copied or taken apart.

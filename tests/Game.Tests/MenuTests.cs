@@ -177,7 +177,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void DraggedKnobsAreSavedTakenByTheWorldAndAppliedAtTheNextStart()
+    public void DraggedKnobsAreSavedAndTakenByTheWorld()
     {
         Play.World();
         Send("Button_Config_Window", "ButtonAction");
@@ -197,21 +197,10 @@ public class MenuTests
         Scenes.Drag(Find("Knob_AimSensitivity"), -64);
         Assert.Equal(0f, GameMemory.GetFloat("", "AimSensitivity"));
         Assert.Equal(2f, Camera.main.GetComponent<OrbitCamera>().turnSpeed);
-
-        // A second start: the sync writes the values out, a new run reads them at load.
-        Play.Seconds(10);
-        PlayerPrefs.Save();
-        string prefs = PlayerPrefs.Path;
-        Play.Fresh(null, null);
-        PlayerPrefs.Path = prefs;
-        Play.Load(2);
-        Assert.Equal(draw * 2000 + 50, Camera.main.farClipPlane, 2);
-        Assert.Equal(ambience, Find("AmbienceSound").GetComponent<AudioSource>().volume);
-        Assert.Equal(sfx, Find("WaterSound").GetComponent<AudioSource>().volume);
     }
 
     [Fact]
-    public void SavedBoxSettingsAreAppliedAtLoad()
+    public void SavedSettingsAreAppliedAtLoad()
     {
         Play.Fresh();
         PlayerPrefs.SetString("GraphicsSetting", "High");
@@ -219,7 +208,13 @@ public class MenuTests
         PlayerPrefs.SetString("WaterSetting", "Low");
         PlayerPrefs.SetString("GrassDensity", "High");
         PlayerPrefs.SetFloat("AimSensitivity", 0.5f);
+        PlayerPrefs.SetFloat("DrawDistance", 0.25f);
+        PlayerPrefs.SetFloat("AmbienceVolume", 0.4f);
+        PlayerPrefs.SetFloat("SFXVolume", 0.3f);
         Play.Load(2);
+        Assert.Equal(550f, Camera.main.farClipPlane, 2);
+        Assert.Equal(0.4f, Find("AmbienceSound").GetComponent<AudioSource>().volume);
+        Assert.Equal(0.3f, Find("WaterSound").GetComponent<AudioSource>().volume);
         Assert.Equal(2, QualitySettings.GetQualityLevel());
         Assert.True(Camera.main.GetComponent<UnityStandardAssets.ImageEffects.BloomOptimized>().enabled);
         Assert.True(RenderSettings.fog);

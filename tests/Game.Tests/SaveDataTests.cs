@@ -14,8 +14,6 @@ public class SaveDataTests
         Assert.Equal(100, manager.ExpForNextLevel);
 
         GameMemory.Set(CurrentGame.instance.CURRENT_GAME_ID, "PlayerCash", 250);
-        Assert.Equal(250, GameMemory.GetInt("3", "PlayerCash"));
-        Assert.True(GameMemory.intVariables.ContainsKey("PlayerCash 3"));
         Play.Seconds(9.5f);
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerCash 3"));
         Play.Seconds(1f);

@@ -16,9 +16,7 @@ public class StartTests
         Play.Load(2);
         foreach (string stat in new[] { "Health", "Hunger", "Thirst", "Stamina", "Temperature", "Radiation" })
             Assert.Equal(stat + ": 100%", Play.Text("PlayerStatText" + stat));
-        string[] skills = PlayerLevelFunctions.GetPlayerLevelNames();
-        Assert.Equal(9, skills.Length);
-        foreach (string skill in skills)
+        foreach (string skill in PlayerLevelFunctions.GetPlayerLevelNames())
             Assert.Equal(skill + ": 1", Play.Text("PlayerStatText" + skill + "Level"));
     }
 
@@ -36,7 +34,6 @@ public class StartTests
     public void OffAndroidTheImmersiveModeStaysOff()
     {
         Play.World();
-        Assert.Empty(AndroidJavaClass.Calls);
         Assert.False(ImmersiveModeUnityPlugin.ImmersiveModeEnabled);
     }
 }

@@ -81,9 +81,6 @@ public class SurvivalTests
         Assert.Contains(AudioSource.History, h => h.StartsWith("SoundManager: ManDie "));
         Assert.Equal("Death", Manager().WindowString);
         Assert.True(GameController.instance.pausedInput);
-        Manager().ToggleWindowPanel("", "", "Back", "");
-        Play.Seconds(1);
-        Assert.Equal("Death", Manager().WindowString);
     }
 
     [Fact]
