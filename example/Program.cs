@@ -71,8 +71,7 @@ public static class Program
                 break;
             case "axis":
                 // Without SECONDS the axis stays held until the next "axis NAME 0"; NAME may hold a space ("Mouse X").
-                float unused;
-                int numbers = float.TryParse(w[w.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out unused) ? 2 : 1;
+                int numbers = float.TryParse(w[w.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out _) ? 2 : 1;
                 string axis = string.Join(" ", w.Skip(1).Take(w.Length - 1 - numbers));
                 Input.SetAxis(axis, Num(w[w.Length - numbers]));
                 if (numbers < 2) break;
