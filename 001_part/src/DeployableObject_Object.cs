@@ -31,6 +31,8 @@ public class DeployableObject_Object : DeployableObjectController
 
 	private Color color = Color.green;
 
+	private int blockingOverlaps;
+
 	void Start ()
 	{
 		_transform = transform;
@@ -47,6 +49,7 @@ public class DeployableObject_Object : DeployableObjectController
 		if (_collider.name != "PlayerHitCollider" && _collider.name != "WorldFloor" &&
 		   _collider.name != "Landscape" && _collider.name != "FoundationWallBox" && _collider.tag != "BuildingFoundation") {
 			isPlacable = false;	
+			blockingOverlaps++;
 
 			if (GetComponent<Renderer>().enabled) {
 				GetComponent<Renderer>().material.color = Color.red;
@@ -63,13 +66,14 @@ public class DeployableObject_Object : DeployableObjectController
 	}
 	
 	/// <summary>
-	/// Uses the same ignore list as OnTriggerEnter. It restores white and records the pose at the
-	/// moment the overlap ends.
+	/// Uses the same ignore list as OnTriggerEnter. When the last blocking overlap ends, it restores
+	/// white and records the pose at that moment.
 	/// </summary>
 	void OnTriggerExit (Collider _collider)
 	{
 		if (_collider.name != "PlayerHitCollider" && _collider.name != "WorldFloor" &&
-		   _collider.name != "Landscape" && _collider.name != "FoundationWallBox" && _collider.tag != "BuildingFoundation") {
+		   _collider.name != "Landscape" && _collider.name != "FoundationWallBox" && _collider.tag != "BuildingFoundation" &&
+		   --blockingOverlaps <= 0) {
 			isPlacable = true;	
 			if (GetComponent<Renderer>().enabled) {
 				GetComponent<Renderer>().material.color = Color.white;

@@ -52,9 +52,9 @@ public class Deployable_BuildingComponent : DeployableObjectController
 
 		bool hitSuccess = Physics.Raycast (r.origin, r.direction, out hit, maxPlacementRange);
 		
-		// The preview starts 15 units along the ray even when the ray hits something closer. A hit
-		// moves it later in CheckColliders.
-		Vector3 hitLocation = r.origin + r.direction * 15.0f;
+		// The preview starts at the hit point, or 15 units along the ray when nothing is hit. A
+		// snap target moves it later in CheckColliders.
+		Vector3 hitLocation = hitSuccess ? hit.point : r.origin + r.direction * 15.0f;
 		
 		Vector3 snappedPosition;
 			

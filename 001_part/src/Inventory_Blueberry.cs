@@ -15,7 +15,7 @@ public class Inventory_Blueberry : Inventory_Item
 		ItemTexture = (Texture2D)Resources.Load ("Images/Consumables/blueberry", typeof(Texture2D));
 		ItemIsStackable = true;
 		ItemAmount = 1;
-		ItemConsumable = false;
+		ItemConsumable = true;
 		HungerHealAmount = 1;
 		ItemDegradable = false;
 		ItemMaxHealth = 0;

@@ -14,7 +14,7 @@ public class Inventory_Strawberry : Inventory_Item
 		ItemTexture = (Texture2D)Resources.Load ("Images/Consumables/strawberry", typeof(Texture2D));
 		ItemIsStackable = true;
 		ItemAmount = 1;
-		ItemConsumable = false;
+		ItemConsumable = true;
 		HungerHealAmount = 3;
 		ItemDegradable = false;
 		ItemMaxHealth = 0;

@@ -24,7 +24,7 @@ public class MobAttack : MonoBehaviour{
 		{
 			UIFunctions.ShowBloodOverlay();
 			GetComponent<MobBrain>().DoHit();
-			if( PlayerFunctions.HitPlayer( Random.Range(MaxHitAmount, MinHitAmount)) < 1 ){
+			if( PlayerFunctions.HitPlayer( Random.Range(MinHitAmount, MaxHitAmount)) < 1 ){
 				return true;
 			}
 			else

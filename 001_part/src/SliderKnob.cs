@@ -59,11 +59,11 @@ public class SliderKnob : MonoBehaviour
             float offset = 0;
             if (direction == -1f)
             {
-                offset = _trans.position.x - length;
+                offset = -length;
             }
             else if (direction == 1f)
             {
-                offset = _trans.position.x + length;
+                offset = length;
             }
             offset /= Screen.width;
 

@@ -72,8 +72,8 @@ public class SliderKnobDraw : MonoBehaviour {
         {
             isDragging = false;
             float _newValue = transform.position.x;
-            // value = (x - 0.34) × 2.75, so x 0.5 gives 0.44.
-            float _clampedValue = (_newValue - 0.34f) * 2.75f;
+            // value = (x - 0.34) / 0.37, the inverse of the load, so x 0.5 gives 0.43.
+            float _clampedValue = (_newValue - 0.34f) / 0.37f;
             currValue = _clampedValue;
 
             if (splitName == "DrawDistance")
@@ -147,11 +147,11 @@ public class SliderKnobDraw : MonoBehaviour {
             float offset = 0;
             if (direction == -1f)
             {
-                offset = _trans.position.x - length;
+                offset = -length;
             }
             else if (direction == 1f)
             {
-                offset = _trans.position.x + length;
+                offset = length;
             }
             offset /= Screen.width;
 

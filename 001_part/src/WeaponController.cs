@@ -65,8 +65,8 @@ public class WeaponController : MonoBehaviour {
 		{
 			float chargeTime = Time.time-ChargingWeaponStartTime;
 			// ChargingWeaponStartTime is 0 when not charging. After 0.81 s it becomes 1000 as a
-			// "fully charged" marker, so this branch runs only once. While game time is under 1000
-			// s, Time.time - 1000 is negative, and later reads treat that as a 1 second charge.
+			// "fully charged" marker, so this branch runs only once. Later reads treat the marker as
+			// a 1 second charge.
 			if(chargeTime > 0.81f && ChargingWeaponStartTime != 1000)
 			{
 				//Fully charged up
@@ -84,7 +84,7 @@ public class WeaponController : MonoBehaviour {
 				if(Camera.main.fieldOfView > 40)
 				{
 					float zoomTime = chargeTime;
-					if(zoomTime < 0)
+					if(zoomTime < 0 || ChargingWeaponStartTime == 1000)
 					{
 						zoomTime = 1;
 					}
@@ -109,8 +109,9 @@ public class WeaponController : MonoBehaviour {
 	public void WearWeapon(Inventory_Item _item)
 	{
 
-		// Clear the bow animator values and the zoom so that switching items mid-charge leaves no
-		// aiming pose.
+		// Clear the bow charge, its animator values and the zoom so that switching items mid-charge
+		// leaves no aiming pose.
+		ChargingWeaponStartTime = 0;
 		if(playerController.anim != null)
 		{
 			playerController.anim.SetFloat("ChargingBow", 0);
@@ -144,18 +145,12 @@ public class WeaponController : MonoBehaviour {
 					nextDamageWornItemTime = Time.time + _item.ItemDegradableSecsPerDamage;
 				}
 			}
-			else if(_item.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Deployable)
+			// In CaveWorld a deployable is held without a preview, so it cannot be placed there.
+			else if(_item.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Deployable && Application.loadedLevelName != "CaveWorld")
 			{
 				if(CurrentDeployingObject != null)
 				{
 					Destroy(CurrentDeployingObject);
-				}
-
-				// In CaveWorld this returns before CurrentItem, the compass and the crosshair are
-				// updated, and no preview is spawned.
-				if(Application.loadedLevelName == "CaveWorld")
-				{
-					return;
 				}
 
 				CurrentDeployingObject = Instantiate(Resources.Load("Prefabs/Deployables/Deployable_"+_item.ItemName, typeof(GameObject))) as GameObject;
@@ -295,9 +290,8 @@ public class WeaponController : MonoBehaviour {
 			Camera.main.fieldOfView = 60;
 
 			float chargeTime = Time.time-ChargingWeaponStartTime;
-			// A negative value means the fully charged marker 1000 is set, so the shot counts as a
-			// 1 second charge.
-			if(chargeTime < 0 )
+			// The fully charged marker 1000 counts as a 1 second charge.
+			if(chargeTime < 0 || ChargingWeaponStartTime == 1000)
 			{
 				chargeTime = 1;
 			}
@@ -686,7 +680,7 @@ public class WeaponController : MonoBehaviour {
 						collider.GetComponent<Tree>().UseObject();
 						SoundManager.Instance.PlaySound(WoodHitSound,0.075f);
 						GameObject bleg = ((GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactWood", typeof(GameObject)))) as GameObject;
-						bleg.transform.position = rayInfo.point;
+						bleg.transform.position = rayInfo.collider == collider ? rayInfo.point : collider.transform.position;
 						bleg.GetComponent<ParticleSystem>().Play();
 						Debug.Log("colliderTag2: "+colliderTag);
 						if(CurrentItem.ItemDegradable)
@@ -701,7 +695,7 @@ public class WeaponController : MonoBehaviour {
 						collider.GetComponent<Rock>().UseObject();
 						SoundManager.Instance.PlaySound(StoneHitSound,0.075f);
 						GameObject bleg = ((GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactStone", typeof(GameObject)))) as GameObject;
-						bleg.transform.position = rayInfo.point;
+						bleg.transform.position = rayInfo.collider == collider ? rayInfo.point : collider.transform.position;
 						bleg.GetComponent<ParticleSystem>().Play();
 						if(CurrentItem.ItemDegradable)
 						{
@@ -715,7 +709,7 @@ public class WeaponController : MonoBehaviour {
 						
 						SoundManager.Instance.PlaySound(FleshHitSound, 0.025f);
 						GameObject bleg = ((GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactFlesh", typeof(GameObject)))) as GameObject;
-						bleg.transform.position = rayInfo.point;
+						bleg.transform.position = rayInfo.collider == collider ? rayInfo.point : collider.transform.position;
 						bleg.GetComponent<ParticleSystem>().Play();
 						//Damage the current tool, if it's degradeable.
 						if(CurrentItem.ItemDegradable)

@@ -29,7 +29,7 @@ public class WindowOpenEffect : MonoBehaviour {
 
             if (transform.localScale.x > targetScale)
             {
-                transform.localScale = Vector3.one;
+                transform.localScale = Vector3.one * targetScale;
                 expanding = false;
             }
         }

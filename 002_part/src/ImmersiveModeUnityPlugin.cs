@@ -16,8 +16,10 @@ public class ImmersiveModeUnityPlugin : MonoBehaviour
     {
         try
         {
-            AndroidJavaClass jc = new AndroidJavaClass(classname);
-            jc.CallStatic("HideSystemUI");
+            using (AndroidJavaClass jc = new AndroidJavaClass(classname))
+            {
+                jc.CallStatic("HideSystemUI");
+            }
 
             // Reached only when the Java call does not throw, so the flag stays false after any
             // failure.

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         /// <summary>Every static call made while the platform was Android.</summary>
         public static readonly List<string> Calls = new List<string>();
@@ -20,5 +20,8 @@ namespace UnityEngine
                 throw new PlatformNotSupportedException("AndroidJavaClass " + className + " is only available on Android.");
             Calls.Add(className + "." + methodName);
         }
+
+        /// <summary>The device keeps no Java reference for the stand-in, so there is none to release.</summary>
+        public void Dispose() { }
     }
 }

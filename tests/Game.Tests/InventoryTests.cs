@@ -282,6 +282,23 @@ public class InventoryTests
 
         Key(KeyCode.Alpha2);
         Assert.Null(GameObject.Find("Crosshair"));
+
+        // Switching away mid-charge ends the charge; after 1000 s of play a full charge still counts as 1 s.
+        Play.Seconds(1.3f);
+        Key(KeyCode.Alpha1);
+        Mouse(true);
+        Play.Seconds(0.3f);
+        Key(KeyCode.Alpha2);
+        Mouse(false);
+        Play.Seconds(1);
+        Assert.Equal(60, Camera.main.fieldOfView);
+        Assert.Equal(0, player.GetComponent<Animator>().GetFloat("AimingBow"));
+        Host.RunFrame(1000);
+        Key(KeyCode.Alpha1);
+        Mouse(true);
+        Play.Seconds(1);
+        Mouse(false);
+        Assert.StartsWith("charge 1,", Camera.main.GetComponent<firearrows.FPSArrowLauncher>().Shots.Last());
     }
 
     [Fact]

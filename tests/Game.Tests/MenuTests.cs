@@ -53,11 +53,12 @@ public class MenuTests
     {
         Play.Menu();
         Send("Button_Config_Window", "ButtonAction");
+        Manager.LanguagePanelPrefab.GetComponent<WindowOpenEffect>().targetScale = 0.8f;
         Send("Button_Language_Paid", "ButtonAction");
         Assert.Equal("Language", Manager.WindowString);
         Play.Seconds(0.5f);
         Assert.Null(Find("ConfigWindow(Clone)"));
-        Assert.NotNull(Find("LanguagePanel(Clone)"));
+        Assert.Equal(Vector3.one * 0.8f, Find("LanguagePanel(Clone)").transform.localScale);
 
         Input.SetKey(KeyCode.Escape, true); Host.RunFrame(); Input.SetKey(KeyCode.Escape, false); Host.RunFrame();
         Assert.Equal("", Manager.WindowString);
@@ -107,12 +108,17 @@ public class MenuTests
     }
 
     [Fact]
-    public void BackCannotCloseTheDeathWindow()
+    public void DeathClosesWhatIsOpenAndBackCannotCloseIt()
     {
         Play.World();
+        InventoryItemFunctions.AddItemToInventory(new Inventory_Apple());
+        Press("Inventory");
+        Scenes.Click(Find("InventoryCell 0"));
+        Send("ItemDetailsInventoryRight", "ItemDetailsButtonFired", "Button 1");   // Drop asks first
         PlayerFunctions.HitPlayer(-100);
         Host.RunFrame();
         Assert.Equal("Death", Manager.WindowString);
+        Assert.Equal("", Manager.LeftPanelString + Manager.RightPanelString + Manager.OverlapWindowString);
         Send("Button_Back", "ButtonAction");
         Play.Seconds(1);
         Assert.Equal("Death", Manager.WindowString);
@@ -187,14 +193,16 @@ public class MenuTests
             Scenes.Drag(Find("Knob_" + knob), 128);
         float draw = GameMemory.GetFloat("", "DrawDistance"), aim = GameMemory.GetFloat("", "AimSensitivity");
         float ambience = GameMemory.GetFloat("", "AmbienceVolume"), sfx = GameMemory.GetFloat("", "SFXVolume");
-        Assert.InRange(draw, 0.2f, 0.35f);
-        Assert.InRange(aim, 0.2f, 0.35f);
+        Assert.Equal(0.1f / 0.37f, draw, 4);
+        Assert.Equal(draw, aim);
         Assert.Equal(draw * 2000 + 50, Camera.main.farClipPlane, 2);
         Assert.Equal(2 + aim * 8, Camera.main.GetComponent<OrbitCamera>().turnSpeed, 3);
         Assert.Equal(ambience, Find("AmbienceSound").GetComponent<AudioSource>().volume);
         Assert.Equal(sfx, Find("WaterSound").GetComponent<AudioSource>().volume);
 
-        Scenes.Drag(Find("Knob_AimSensitivity"), -64);
+        Scenes.Drag(Find("Knob_AimSensitivity"), 64);
+        Assert.Equal(0.1f, GameMemory.GetFloat("", "AimSensitivity"), 4);
+        Scenes.Drag(Find("Knob_AimSensitivity"), -128);
         Assert.Equal(0f, GameMemory.GetFloat("", "AimSensitivity"));
         Assert.Equal(2f, Camera.main.GetComponent<OrbitCamera>().turnSpeed);
     }

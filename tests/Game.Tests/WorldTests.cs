@@ -192,6 +192,11 @@ public class WorldTests
         Press("MainActionButton");
         Assert.Contains("You cannot place this here.", Chat());
         Assert.Equal("Foundation steps x1", Items());
+        GameObject.Find("Bear meat").transform.position = new Vector3(95.5f, 0.5f, 101.8f);
+        At(95.5f, 97);
+        At(95.5f, 98);   // off the chest, still over the bear meat
+        Assert.Equal(Color.red, WeaponController.instance.CurrentDeployingObject.GetComponent<Renderer>().material.color);
+        Assert.False(WeaponController.instance.CurrentDeployingObject.GetComponent<DeployableObjectController>().TryDeploy());
         At(95.5f, 90);
         Assert.Equal(Color.white, WeaponController.instance.CurrentDeployingObject.GetComponent<Renderer>().material.color);
     }
