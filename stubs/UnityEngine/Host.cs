@@ -29,7 +29,7 @@ namespace UnityEngine
         /// <summary>The scene's objects (children and inactive ones too), in creation order.</summary>
         public static IReadOnlyList<GameObject> AllObjects => sceneObjects.ToArray();
 
-        /// <summary>The game's Resources folder; by default the nearest "001_part/Resources" above
+        /// <summary>The game's Resources folder; by default the nearest "src/Resources" above
         /// the program's folder or the current directory.</summary>
         public static string ResourcesRoot
         {
@@ -40,7 +40,7 @@ namespace UnityEngine
         {
             for (var d = new DirectoryInfo(from); d != null; d = d.Parent)
             {
-                string p = Path.Combine(d.FullName, "001_part", "Resources");
+                string p = Path.Combine(d.FullName, "src", "Resources");
                 if (Directory.Exists(p)) return p;
             }
             return null;
