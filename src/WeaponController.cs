@@ -121,7 +121,7 @@ public class WeaponController : MonoBehaviour {
 
 		Camera.main.fieldOfView = 60;
 		
-		string vs = string.Empty;
+		string heldResourceName = string.Empty;
 		if(_item == null)
 		{
 			CurrentItem = null;
@@ -130,12 +130,12 @@ public class WeaponController : MonoBehaviour {
 		{
 			UIFunctions.DoActionButtonDisplay(_item);
 
-			// Resources and smeltables are swung as an empty hand. The real name is kept in vs so
-			// the compass check can still see it. This means the compass shows only when it is
-			// held as one of these types.
+			// Resources and smeltables are swung as an empty hand. The real name is kept in
+			// heldResourceName so the compass check can still see it. This means the compass shows
+			// only when it is held as one of these types.
 			if(_item.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Resource  || _item.InventoryItemTypeObject == Inventory_Item.InventoryItemType.Smeltable)
 			{
-				vs = _item.ItemName;
+				heldResourceName = _item.ItemName;
 				_item = new Inventory_Empty();
 			}
 			else if(_item.ItemWearable)
@@ -240,7 +240,7 @@ public class WeaponController : MonoBehaviour {
 
 			CurrentItem = _item;
 
-			if(vs == "Compass")
+			if(heldResourceName == "Compass")
 			{
 				CompassUIObject.SetActive(true);
 			}
@@ -374,26 +374,25 @@ public class WeaponController : MonoBehaviour {
 			if(Time.time > nextFire && primary)
 			{
 				nextFire = Time.time + CurrentItem.fireTime;
-				float param1 = CurrentItem.animParam;
 				
-				string itemAccess = "water";
+				string consumedItemName = "water";
 				if(CurrentItem.InventoryItemTypeObject == Inventory_Item.InventoryItemType.ConsumableFood)
 				{
-					itemAccess = CurrentItem.ItemName;
+					consumedItemName = CurrentItem.ItemName;
 				}
 				
-				float start = 0;
-				if(itemAccess == "water")
+				float doubleExpTimeEnd = 0;
+				if(consumedItemName == "water")
 				{
 					PlayerLevelFunctions.AddPlayerExperience("Health",3);
 				}
-				else if(itemAccess == "Hound meat")
+				else if(consumedItemName == "Hound meat")
 				{
 					Debug.Log("START BONUS!!!!!!");
 					// Hound meat stores a double experience end time 1200 s ahead and gives no
 					// Health experience.
-					start = Time.time + 1200;
-					GameMemory.Set(CurrentGame.instance.CURRENT_GAME_ID, "DoubleExpTimeEnd", start);
+					doubleExpTimeEnd = Time.time + 1200;
+					GameMemory.Set(CurrentGame.instance.CURRENT_GAME_ID, "DoubleExpTimeEnd", doubleExpTimeEnd);
 				}
 				else
 				{
@@ -401,8 +400,8 @@ public class WeaponController : MonoBehaviour {
 				PlayerLevelFunctions.AddPlayerExperience("Health",((int)(CurrentItem.ExperienceGainAmount*1.8)));
 				}
 
-				ChatFunctions.AddChatMessage("game",Languages.instance.Translate("You consumed")+" "+itemAccess+".");
-				if(start > 0)
+				ChatFunctions.AddChatMessage("game",Languages.instance.Translate("You consumed")+" "+consumedItemName+".");
+				if(doubleExpTimeEnd > 0)
 				{
 					ChatFunctions.AddChatMessage("game",Languages.instance.Translate("You feel more alert")+"!");
 				}
@@ -430,7 +429,6 @@ public class WeaponController : MonoBehaviour {
 			if(Time.time > nextFire && primary)
 			{
 				nextFire = Time.time + CurrentItem.fireTime;
-				float param1 = CurrentItem.animParam;
 				
 				ChatFunctions.AddChatMessage("game",Languages.instance.Translate("You consumed")+" "+CurrentItem.ItemName+".  Lasts: "+CurrentItem.ConsumableEffectTime.ToString()+" "+Languages.instance.Translate("seconds")+".");
 
@@ -599,7 +597,6 @@ public class WeaponController : MonoBehaviour {
 			bool hitNear = false;
 			if(Physics.Raycast(ray.origin, ray.direction, out rayInfo, 30))
 			{
-				float distance = rayInfo.distance;
 				string colliderTag = rayInfo.collider.tag;
 				float maxReachDistance = 6;
 				
@@ -611,27 +608,27 @@ public class WeaponController : MonoBehaviour {
 					if(colliderTag == "BuildingFoundation")
 					{
 						hitNear = true;
-						GameObject vg = null;
+						GameObject buildingPiece = null;
 						// For building pieces, the damage component sits on the parent when there
 						// is one.
 						if(rayInfo.collider.transform.parent == null)
 						{
-							vg = rayInfo.collider.gameObject;
+							buildingPiece = rayInfo.collider.gameObject;
 						}
 						else
 						{
-							vg = rayInfo.collider.transform.parent.gameObject;
+							buildingPiece = rayInfo.collider.transform.parent.gameObject;
 						}
-						vg.GetComponent<BuildingDamageObject>().UseObject();
+						buildingPiece.GetComponent<BuildingDamageObject>().UseObject();
 						SoundManager.Instance.PlaySound(StoneHitSound,0.075f);
-						GameObject bleg = ((GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactStone", typeof(GameObject)))) as GameObject;
-						bleg.transform.position = rayInfo.point;
-						bleg.GetComponent<ParticleSystem>().Play();
+						GameObject impactEffect = (GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactStone", typeof(GameObject)));
+						impactEffect.transform.position = rayInfo.point;
+						impactEffect.GetComponent<ParticleSystem>().Play();
 						if(CurrentItem.ItemDegradable)
 						{							
 							// Wear per hit falls with skill level (integer division). Level 1
 							// gives 2970/99 = 30 and level 99 gives 1990/99 = 20.
-							int RateToDegrade = (((-10* (PlayerLevelFunctions.GetPlayerLevel("Mining")+0)) + 2980)/99);
+							int RateToDegrade = (((-10*PlayerLevelFunctions.GetPlayerLevel("Mining")) + 2980)/99);
 							InventoryItemFunctions.DamageUseInventoryItem(RateToDegrade);
 						}
 						
@@ -639,23 +636,23 @@ public class WeaponController : MonoBehaviour {
 					else if(colliderTag == "BuildingWood")
 					{
 						hitNear = true;
-						GameObject vg = null;
+						GameObject buildingPiece = null;
 						if(rayInfo.collider.transform.parent == null)
 						{
-							vg = rayInfo.collider.gameObject;
+							buildingPiece = rayInfo.collider.gameObject;
 						}
 						else
 						{
-							vg = rayInfo.collider.transform.parent.gameObject;
+							buildingPiece = rayInfo.collider.transform.parent.gameObject;
 						}
-						vg.GetComponent<BuildingDamageObject>().UseObject();
+						buildingPiece.GetComponent<BuildingDamageObject>().UseObject();
 						SoundManager.Instance.PlaySound(WoodHitSound,0.075f);
-						GameObject bleg = ((GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactWood", typeof(GameObject)))) as GameObject;
-						bleg.transform.position = rayInfo.point;
-						bleg.GetComponent<ParticleSystem>().Play();
+						GameObject impactEffect = (GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactWood", typeof(GameObject)));
+						impactEffect.transform.position = rayInfo.point;
+						impactEffect.GetComponent<ParticleSystem>().Play();
 						if(CurrentItem.ItemDegradable)
 						{
-							int RateToDegrade = (((-10* (PlayerLevelFunctions.GetPlayerLevel("Lumbering")+0)) + 2980)/99);
+							int RateToDegrade = (((-10*PlayerLevelFunctions.GetPlayerLevel("Lumbering")) + 2980)/99);
 							InventoryItemFunctions.DamageUseInventoryItem(RateToDegrade);
 						}
 						
@@ -679,14 +676,14 @@ public class WeaponController : MonoBehaviour {
 					{
 						collider.GetComponent<Tree>().UseObject();
 						SoundManager.Instance.PlaySound(WoodHitSound,0.075f);
-						GameObject bleg = ((GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactWood", typeof(GameObject)))) as GameObject;
-						bleg.transform.position = rayInfo.collider == collider ? rayInfo.point : collider.transform.position;
-						bleg.GetComponent<ParticleSystem>().Play();
+						GameObject impactEffect = (GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactWood", typeof(GameObject)));
+						impactEffect.transform.position = rayInfo.collider == collider ? rayInfo.point : collider.transform.position;
+						impactEffect.GetComponent<ParticleSystem>().Play();
 						Debug.Log("colliderTag2: "+colliderTag);
 						if(CurrentItem.ItemDegradable)
 						{
 							
-							int RateToDegrade = (((-10* (PlayerLevelFunctions.GetPlayerLevel("Lumbering")+0)) + 2980)/99);
+							int RateToDegrade = (((-10*PlayerLevelFunctions.GetPlayerLevel("Lumbering")) + 2980)/99);
 							InventoryItemFunctions.DamageUseInventoryItem(RateToDegrade);
 						}
 					}
@@ -694,13 +691,13 @@ public class WeaponController : MonoBehaviour {
 					{
 						collider.GetComponent<Rock>().UseObject();
 						SoundManager.Instance.PlaySound(StoneHitSound,0.075f);
-						GameObject bleg = ((GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactStone", typeof(GameObject)))) as GameObject;
-						bleg.transform.position = rayInfo.collider == collider ? rayInfo.point : collider.transform.position;
-						bleg.GetComponent<ParticleSystem>().Play();
+						GameObject impactEffect = (GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactStone", typeof(GameObject)));
+						impactEffect.transform.position = rayInfo.collider == collider ? rayInfo.point : collider.transform.position;
+						impactEffect.GetComponent<ParticleSystem>().Play();
 						if(CurrentItem.ItemDegradable)
 						{
 							
-							int RateToDegrade = (((-10* (PlayerLevelFunctions.GetPlayerLevel("Mining")+0)) + 2980)/99);
+							int RateToDegrade = (((-10*PlayerLevelFunctions.GetPlayerLevel("Mining")) + 2980)/99);
 							InventoryItemFunctions.DamageUseInventoryItem(RateToDegrade);
 						}
 					}
@@ -708,14 +705,14 @@ public class WeaponController : MonoBehaviour {
 					{
 						
 						SoundManager.Instance.PlaySound(FleshHitSound, 0.025f);
-						GameObject bleg = ((GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactFlesh", typeof(GameObject)))) as GameObject;
-						bleg.transform.position = rayInfo.collider == collider ? rayInfo.point : collider.transform.position;
-						bleg.GetComponent<ParticleSystem>().Play();
+						GameObject impactEffect = (GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactFlesh", typeof(GameObject)));
+						impactEffect.transform.position = rayInfo.collider == collider ? rayInfo.point : collider.transform.position;
+						impactEffect.GetComponent<ParticleSystem>().Play();
 						//Damage the current tool, if it's degradeable.
 						if(CurrentItem.ItemDegradable)
 						{
 
-							int RateToDegrade = (((-10*(PlayerLevelFunctions.GetPlayerLevel("Hunting")+0)) + 2980)/99);
+							int RateToDegrade = (((-10*PlayerLevelFunctions.GetPlayerLevel("Hunting")) + 2980)/99);
 							InventoryItemFunctions.DamageUseInventoryItem(RateToDegrade);
 						}
 						// A zero multiplier counts as 1. It is written back onto the item, so
@@ -749,7 +746,6 @@ public class WeaponController : MonoBehaviour {
 			// Ranged items cast 60 units with no reach limit and affect only enemies.
 			if(Physics.Raycast(ray.origin, ray.direction, out rayInfo, 60))
 			{
-				float distance = rayInfo.distance;
 				string colliderTag = rayInfo.collider.tag;
 				
 				if(CurrentItem.TagsUsableWith.Contains(colliderTag))
@@ -758,14 +754,14 @@ public class WeaponController : MonoBehaviour {
 					{
 						
 						SoundManager.Instance.PlaySound(FleshHitSound, 0.025f);
-						GameObject bleg = ((GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactFlesh", typeof(GameObject)))) as GameObject;
-						bleg.transform.position = rayInfo.point;
-						bleg.GetComponent<ParticleSystem>().Play();
+						GameObject impactEffect = (GameObject)Instantiate(Resources.Load("Prefabs/ImpactEffects/impactFlesh", typeof(GameObject)));
+						impactEffect.transform.position = rayInfo.point;
+						impactEffect.GetComponent<ParticleSystem>().Play();
 						//Damage the current tool, if it's degradeable.
 						if(CurrentItem.ItemDegradable)
 						{
 
-							int RateToDegrade = (((-10*(PlayerLevelFunctions.GetPlayerLevel("Hunting")+0)) + 2980)/99);
+							int RateToDegrade = (((-10*PlayerLevelFunctions.GetPlayerLevel("Hunting")) + 2980)/99);
 							InventoryItemFunctions.DamageUseInventoryItem(RateToDegrade);
 						}
 						if(CurrentItem.DamageMultiplier == 0)
