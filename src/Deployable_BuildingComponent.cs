@@ -54,7 +54,7 @@ public class Deployable_BuildingComponent : DeployableObjectController
 		
 		// The preview starts at the hit point, or 15 units along the ray when nothing is hit. A
 		// snap target moves it later in CheckColliders.
-		Vector3 hitLocation = hitSuccess ? hit.point : r.origin + r.direction * 15.0f;
+		Vector3 hitLocation = hitSuccess ? hit.point : r.origin + r.direction * maxPlacementRange;
 		
 		Vector3 snappedPosition;
 			
@@ -90,14 +90,14 @@ public class Deployable_BuildingComponent : DeployableObjectController
 				float floorHeightBackLeft = Terrain.activeTerrain.SampleHeight ( v3BackTopLeft);
 				float floorHeightBackRight = Terrain.activeTerrain.SampleHeight (v3BackTopRight);
 
-				float returnValue = Mathf.Max(floorHeightFrontLeft,
+				float highestFloorHeight = Mathf.Max(floorHeightFrontLeft,
 				                              floorHeightFrontRight,
 				                              floorHeightBackLeft,
 				                              floorHeightBackRight);
 
 
 
-				snappedPosition.y = Mathf.Ceil (returnValue * 4) / 4- 1.25f;
+				snappedPosition.y = Mathf.Ceil (highestFloorHeight * 4) / 4- 1.25f;
 
 		}		
 		

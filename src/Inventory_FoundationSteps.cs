@@ -32,10 +32,10 @@ public class Inventory_FoundationSteps : Inventory_Item
 		CraftingTabType = "Building";
 		// Each set of steps needs 10 wood logs. Its craft time of 20 is the longest among these
 		// recipes, against 3 for the pie and the pills.
-		Inventory_WoodLogs items = new Inventory_WoodLogs ();
-		items.ItemAmount = 10;
+		Inventory_WoodLogs woodLogs = new Inventory_WoodLogs ();
+		woodLogs.ItemAmount = 10;
 		
-		ItemsNeededToCraft.Add (items);
+		ItemsNeededToCraft.Add (woodLogs);
 		
 		fireTime = 0.5f;
 	}

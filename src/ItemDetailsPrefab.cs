@@ -126,7 +126,6 @@ public class ItemDetailsPrefab : MonoBehaviour {
 	/// UsageButtons[1]. The compared strings must match the labels set in SetupDisplay.
 	/// </summary>
 	public void ItemDetailsButtonFired(string _buttonName) {
-		string[] _splits = _buttonName.Split(' ');
 		int _buttonNum = int.Parse(_buttonName.Split(' ')[1]);
 		string _functionToCall = UsageButtons[_buttonNum].GetComponentInChildren<GUIText>().text;
 		if(_functionToCall == "Drop") {
@@ -156,10 +155,9 @@ public class ItemDetailsPrefab : MonoBehaviour {
 		}
 		else if(_functionToCall == "Store") {
 			int _linearID = GameMemory.GetInt(CurrentGame.instance.CURRENT_GAME_ID, "CurrentSelectedItemDetailsCellNum");
-			Item_Crate _manager = null;
 			// Store targets the crate the player's hit collider is currently touching.
-			_manager = GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject.GetComponent<Item_Crate>();
-			InventoryItemFunctions.TakeItemFromPlayerToItemInventory(_manager.CrateID, _linearID);
+			Item_Crate _crate = GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject.GetComponent<Item_Crate>();
+			InventoryItemFunctions.TakeItemFromPlayerToItemInventory(_crate.CrateID, _linearID);
 		}
 	}
 }

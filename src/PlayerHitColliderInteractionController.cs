@@ -132,9 +132,9 @@ public class PlayerHitColliderInteractionController : MonoBehaviour
 			// A chest holding any item, a cooking firepit or a smelting forge blocks taking.
 			string itemname = fireOrForgeObject.GetComponent<InworldItem>().ItemName;
 			if (itemname == "Wooden chest") {
-				int cratei = fireOrForgeObject.GetComponent<Item_Crate>().CrateID;
+				int crateID = fireOrForgeObject.GetComponent<Item_Crate>().CrateID;
 				// A crate's contents are stored under "ItemInventory " plus its CrateID.
-				System.Collections.Generic.List<Inventory_Item> itemsInCrate = InventoryItemFunctions.ParseInventoryItemsFromString(GameMemory.GetString(CurrentGame.instance.CURRENT_GAME_ID, "ItemInventory " + cratei));
+				System.Collections.Generic.List<Inventory_Item> itemsInCrate = InventoryItemFunctions.ParseInventoryItemsFromString(GameMemory.GetString(CurrentGame.instance.CURRENT_GAME_ID, "ItemInventory " + crateID));
 				//if contains an object, cannot be scrapped... delete it first.
 				if (InventoryItemFunctions.DoesInventoryContainAnyItems(itemsInCrate) == true) {
 					ChatFunctions.AddChatMessage("game", Languages.instance.Translate("Cannot take this item whilst it is holding items") + ".");                    

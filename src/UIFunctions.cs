@@ -124,13 +124,13 @@ public class UIFunctions : MonoBehaviour {
 		// whatever they showed before.
 		if(GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject != null)
 		{
-			string collid_tag = GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject.tag;
-			Debug.Log("TAGGG:" + collid_tag);
-			if(collid_tag == "enemy")
+			string collidingTag = GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject.tag;
+			Debug.Log("TAGGG:" + collidingTag);
+			if(collidingTag == "enemy")
 				return;
-			if(collid_tag == "rock")
+			if(collidingTag == "rock")
 				return;
-			if(collid_tag == "tree")
+			if(collidingTag == "tree")
 				return;
 
 			Debug.Log("remove1");
@@ -139,26 +139,26 @@ public class UIFunctions : MonoBehaviour {
 			MainActionButton.transform.GetChild(0).name = "ActionButtonImage_Interact";
 			MainActionButton.GetComponentInChildren<GUITexture>().texture = Icon_Interact;
 			MainActionButton.GetComponentInChildren<GUIText>().text = Languages.instance.Translate("Interact");
-			GameObject _temp = GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject;
+			GameObject _collidingObject = GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject;
 			string ItemName = string.Empty;
 
 			// A collider without InworldItem is treated as part of a larger object, so the item is
 			// looked for on its transform root.
-			if(_temp != null && _temp.GetComponent<InworldItem>() == null)
+			if(_collidingObject != null && _collidingObject.GetComponent<InworldItem>() == null)
 			{
 				Debug.Log("remove2: ");
-				_temp = _temp.transform.root.gameObject;
-				if(_temp.GetComponent<InworldItem>() != null)
+				_collidingObject = _collidingObject.transform.root.gameObject;
+				if(_collidingObject.GetComponent<InworldItem>() != null)
 				{
-					ItemName = _temp.GetComponent<InworldItem>().ItemName;
+					ItemName = _collidingObject.GetComponent<InworldItem>().ItemName;
 				}
 
 				Debug.Log("remove222: " + ItemName);
 			}
-			else if(_temp != null)
+			else if(_collidingObject != null)
 			{
 				Debug.Log("remove3");
-				ItemName = _temp.GetComponent<InworldItem>().ItemName;
+				ItemName = _collidingObject.GetComponent<InworldItem>().ItemName;
 			}
 
 			// No InworldItem on the object or its root: the main button already says Interact, but
@@ -198,17 +198,17 @@ public class UIFunctions : MonoBehaviour {
 			MainActionButton.GetComponentInChildren<GUITexture>().texture = Icon_Interact;
 			MainActionButton.GetComponentInChildren<GUIText>().text = Languages.instance.Translate("Interact");
 
-			GameObject _temp = GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject;
+			GameObject _collidingObject = GameObject.Find("PlayerHitCollider").GetComponent<PlayerHitColliderInteractionController>().currentCollidingObject;
 			string ItemName = string.Empty;
 
-			if(_temp != null && _temp.GetComponent<InworldItem>() == null)
+			if(_collidingObject != null && _collidingObject.GetComponent<InworldItem>() == null)
 			{
-				_temp = _temp.transform.root.gameObject;
-				ItemName = _temp.GetComponent<InworldItem>().ItemName;
+				_collidingObject = _collidingObject.transform.root.gameObject;
+				ItemName = _collidingObject.GetComponent<InworldItem>().ItemName;
 			}
-			else if(_temp != null)
+			else if(_collidingObject != null)
 			{
-				ItemName = _temp.GetComponent<InworldItem>().ItemName;
+				ItemName = _collidingObject.GetComponent<InworldItem>().ItemName;
 			}
 
 			Inventory_Item _takeItem = InventoryItemList.getItemClass(ItemName);
