@@ -50,8 +50,6 @@ public class LanguagePanel : MonoBehaviour {
 	}
 	
 	void UpdateDisplay() {
-		string currentLanguage = PlayerPrefs.GetString("CurrentLanguage");
-		
 		for(int i=0; i< languages.Count; i++) {
 			flags[i].GetComponent<GUITexture>().texture = GetTextureFromName(string.Concat(languages[i]));
 		}

@@ -197,7 +197,7 @@ public class Player : MonoBehaviour
 			if (isResistantToThirstTime > Time.time) {
 				if (thirstResistTick == false) {
 					nextThirstTick = Time.time + (StatSecsPerTick * 2);
-					PlayerFunctions.AddPlayerThirst(HungerDeductPerTick);
+					PlayerFunctions.AddPlayerThirst(ThirstDeductPerTick);
 					thirstResistTick = true;
 				} else if (thirstResistTick) {
 					thirstResistTick = false;
@@ -205,7 +205,7 @@ public class Player : MonoBehaviour
 				}
 			} else {
 				nextThirstTick = Time.time + (StatSecsPerTick * 2);
-				PlayerFunctions.AddPlayerThirst(HungerDeductPerTick);
+				PlayerFunctions.AddPlayerThirst(ThirstDeductPerTick);
 			}
 		}
 		
@@ -248,11 +248,10 @@ public class Player : MonoBehaviour
 		if (Time.time > nextAddStaminaTime && !isRunning) {
 			int staminaSkillLevel = PlayerLevelFunctions.GetPlayerLevel("Stamina");
 			int staminaAmountToAdd = 5 + (staminaSkillLevel / 2);
-			int amtStam = staminaAmountToAdd;
 			if (isRestingStill) {
-				amtStam = amtStam * 2;
+				staminaAmountToAdd = staminaAmountToAdd * 2;
 			}
-			PlayerFunctions.AddPlayerStamina(amtStam);
+			PlayerFunctions.AddPlayerStamina(staminaAmountToAdd);
 			nextAddStaminaTime = Time.time + 5;
 		}
 		

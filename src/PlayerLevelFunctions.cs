@@ -10,13 +10,11 @@ public class PlayerLevelFunctions : MonoBehaviour
 	}
 	public static int GetPlayerLevel(string skill)
 	{
-		int level = GameMemory.GetInt(CurrentGame.instance.CURRENT_GAME_ID, skill + "Level");
-		return level;
+		return GameMemory.GetInt(CurrentGame.instance.CURRENT_GAME_ID, skill + "Level");
 	}
 	public static int GetPlayerExperience(string skill)
 	{
-		int exp = GameMemory.GetInt(CurrentGame.instance.CURRENT_GAME_ID, skill + "Exp");
-		return exp;
+		return GameMemory.GetInt(CurrentGame.instance.CURRENT_GAME_ID, skill + "Exp");
 	}
 	public static int AddPlayerLevel(string skill, int amount)
 	{
