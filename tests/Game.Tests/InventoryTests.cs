@@ -56,7 +56,7 @@ public class InventoryTests
         return string.Join("|", Host.AllObjects.Where(o => o.name == "ChatText(Clone)").Select(o => o.GetComponent<GUIText>().text));
     }
 
-    // ---- the jobs, through the example's world ----
+    // ---- through the example's world ----
 
     [Fact]
     public void TheHotbarShowsAmountsAndNumberKeysPickTheHeldItem()

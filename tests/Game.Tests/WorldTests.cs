@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: interaction, deploying, crafting and smithing, mobs, spawning and effects in the world.
+// Interaction, deploying, crafting and smithing, mobs, spawning and effects in the world.
 public class WorldTests
 {
     static GameObject Player => GameObject.FindWithTag("Player");
