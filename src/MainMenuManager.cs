@@ -274,8 +274,8 @@ public class MainMenuManager : MonoBehaviour
             if (WindowString == string.Empty)
             {
                 // An unknown name gives a null prefab, so nothing opens and the slot stays empty.
-                GameObject _WindowObject = GetPrefabFromName(_windowString);
-                if (_WindowObject != null)
+                GameObject _windowPrefab = GetPrefabFromName(_windowString);
+                if (_windowPrefab != null)
                 {
                     WindowString = _windowString;
                     // Destroy any instances of an old panel just in case
@@ -287,7 +287,7 @@ public class MainMenuManager : MonoBehaviour
                         WindowObject = null;
                     }
 
-                    WindowObject = (GameObject)Instantiate(_WindowObject, new Vector3(0, 0, 60.884f), Quaternion.identity);
+                    WindowObject = (GameObject)Instantiate(_windowPrefab, new Vector3(0, 0, 60.884f), Quaternion.identity);
                 }
             }
             // Window same open close
@@ -305,8 +305,8 @@ public class MainMenuManager : MonoBehaviour
                 // old one still closes and the slot is left empty.
                 WindowString = string.Empty;
                 WindowObject.GetComponent<WindowSlider>().SlideClose();
-                GameObject _WindowObject = GetPrefabFromName(_windowString);
-                if (_WindowObject != null)
+                GameObject _windowPrefab = GetPrefabFromName(_windowString);
+                if (_windowPrefab != null)
                 {
                     WindowString = _windowString;
                     // Destroy any instances of an old panel just in case
@@ -316,7 +316,7 @@ public class MainMenuManager : MonoBehaviour
                         WindowObject = null;
                     }
 
-                    WindowObject = (GameObject)Instantiate(_WindowObject, new Vector3(0, 0, 60.884f), Quaternion.identity);
+                    WindowObject = (GameObject)Instantiate(_windowPrefab, new Vector3(0, 0, 60.884f), Quaternion.identity);
                 }
             }
 
@@ -338,8 +338,8 @@ public class MainMenuManager : MonoBehaviour
                 // Open window fresh
                 if (LeftPanelString == string.Empty)
                 {
-                    GameObject _LeftObject = GetPrefabFromName(_leftPanelString);
-                    if (_LeftObject != null)
+                    GameObject _leftPanelPrefab = GetPrefabFromName(_leftPanelString);
+                    if (_leftPanelPrefab != null)
                     {
                         LeftPanelString = _leftPanelString;
                         // Destroy any instances of an old panel just in case
@@ -349,7 +349,7 @@ public class MainMenuManager : MonoBehaviour
                             LeftPanelObject = null;
                         }
 
-                        LeftPanelObject = (GameObject)Instantiate(_LeftObject, new Vector3(0, 0, 60.884f), Quaternion.identity);
+                        LeftPanelObject = (GameObject)Instantiate(_leftPanelPrefab, new Vector3(0, 0, 60.884f), Quaternion.identity);
                         LeftPanelObject.GetComponent<PanelSlider>().SlideOpen(LeftPanelObject.GetComponent<PanelSlider>().panelSlideDirection, PanelSlider.PanelSide.Left);
                     }
                 }
@@ -361,8 +361,8 @@ public class MainMenuManager : MonoBehaviour
                     // unlike windows, are not toggles.
                     LeftPanelString = string.Empty;
                     LeftPanelObject.GetComponent<PanelSlider>().SlideClose();
-                    GameObject _LeftObject = GetPrefabFromName(_leftPanelString);
-                    if (_LeftObject != null)
+                    GameObject _leftPanelPrefab = GetPrefabFromName(_leftPanelString);
+                    if (_leftPanelPrefab != null)
                     {
                         LeftPanelString = _leftPanelString;
                         // Destroy any instances of an old panel just in case
@@ -372,7 +372,7 @@ public class MainMenuManager : MonoBehaviour
                             LeftPanelObject = null;
                         }
 
-                        LeftPanelObject = (GameObject)Instantiate(_LeftObject, new Vector3(0, 0, 60.884f), Quaternion.identity);
+                        LeftPanelObject = (GameObject)Instantiate(_leftPanelPrefab, new Vector3(0, 0, 60.884f), Quaternion.identity);
                         LeftPanelObject.GetComponent<PanelSlider>().SlideOpen(LeftPanelObject.GetComponent<PanelSlider>().panelSlideDirection, PanelSlider.PanelSide.Left);
                     }
                 }
@@ -390,8 +390,8 @@ public class MainMenuManager : MonoBehaviour
                 // Open window fresh
                 if (RightPanelString == string.Empty)
                 {
-                    GameObject _RightObject = GetPrefabFromName(_rightPanelString);
-                    if (_RightObject != null)
+                    GameObject _rightPanelPrefab = GetPrefabFromName(_rightPanelString);
+                    if (_rightPanelPrefab != null)
                     {
                         RightPanelString = _rightPanelString;
                         // Destroy any instances of an old panel just in case
@@ -401,7 +401,7 @@ public class MainMenuManager : MonoBehaviour
                             RightPanelObject = null;
                         }
 
-                        RightPanelObject = (GameObject)Instantiate(_RightObject, new Vector3(0, 0, 60.884f), Quaternion.identity);
+                        RightPanelObject = (GameObject)Instantiate(_rightPanelPrefab, new Vector3(0, 0, 60.884f), Quaternion.identity);
                         RightPanelObject.GetComponent<PanelSlider>().SlideOpen(RightPanelObject.GetComponent<PanelSlider>().panelSlideDirection, PanelSlider.PanelSide.Right);
                     }
                 }
@@ -410,8 +410,8 @@ public class MainMenuManager : MonoBehaviour
                 {
                     RightPanelString = string.Empty;
                     RightPanelObject.GetComponent<PanelSlider>().SlideClose();
-                    GameObject _RightObject = GetPrefabFromName(_rightPanelString);
-                    if (_RightObject != null)
+                    GameObject _rightPanelPrefab = GetPrefabFromName(_rightPanelString);
+                    if (_rightPanelPrefab != null)
                     {
                         RightPanelString = _rightPanelString;
                         // Destroy any instances of an old panel just in case
@@ -421,7 +421,7 @@ public class MainMenuManager : MonoBehaviour
                             RightPanelObject = null;
                         }
 
-                        RightPanelObject = (GameObject)Instantiate(_RightObject, new Vector3(0, 0, 60.884f), Quaternion.identity);
+                        RightPanelObject = (GameObject)Instantiate(_rightPanelPrefab, new Vector3(0, 0, 60.884f), Quaternion.identity);
                         RightPanelObject.GetComponent<PanelSlider>().SlideOpen(RightPanelObject.GetComponent<PanelSlider>().panelSlideDirection, PanelSlider.PanelSide.Right);
                     }
 
@@ -436,8 +436,8 @@ public class MainMenuManager : MonoBehaviour
             // different name replaces it, and an unknown name leaves it empty.
             if (OverlapWindowString == string.Empty)
             {
-                GameObject _overlapWindowObject = GetPrefabFromName(_overlapWindowString);
-                if (_overlapWindowObject != null)
+                GameObject _overlapWindowPrefab = GetPrefabFromName(_overlapWindowString);
+                if (_overlapWindowPrefab != null)
                 {
                     OverlapWindowString = _overlapWindowString;
                     // Destroy any instances of an old panel just in case
@@ -447,7 +447,7 @@ public class MainMenuManager : MonoBehaviour
                         OverlapWindowObject = null;
                     }
 
-                    OverlapWindowObject = (GameObject)Instantiate(_overlapWindowObject, new Vector3(0, 0, 60.884f), Quaternion.identity);
+                    OverlapWindowObject = (GameObject)Instantiate(_overlapWindowPrefab, new Vector3(0, 0, 60.884f), Quaternion.identity);
                 }
             }
             // close overlapwindow
@@ -461,8 +461,8 @@ public class MainMenuManager : MonoBehaviour
             {
                 OverlapWindowString = string.Empty;
                 OverlapWindowObject.GetComponent<WindowSlider>().SlideClose();
-                GameObject _OverlapWindowObject = GetPrefabFromName(_overlapWindowString);
-                if (_OverlapWindowObject != null)
+                GameObject _overlapWindowPrefab = GetPrefabFromName(_overlapWindowString);
+                if (_overlapWindowPrefab != null)
                 {
                     OverlapWindowString = _overlapWindowString;
                     // Destroy any instances of an old panel just in case
@@ -472,7 +472,7 @@ public class MainMenuManager : MonoBehaviour
                         OverlapWindowObject = null;
                     }
 
-                    OverlapWindowObject = (GameObject)Instantiate(_OverlapWindowObject, new Vector3(0, 0, 60.884f), Quaternion.identity);
+                    OverlapWindowObject = (GameObject)Instantiate(_overlapWindowPrefab, new Vector3(0, 0, 60.884f), Quaternion.identity);
                 }
             }
         }
