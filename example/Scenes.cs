@@ -353,7 +353,7 @@ public static class Scenes
     // Around the panel's origin, which PanelSlider moves to its open place on either side.
     static GameObject[] Cells(GameObject panel, string name)
     {
-        return Enumerable.Range(0, 32).Select(i => Cell(name + " " + i, panel, -0.2f + 0.05f * (i % 8), 0.25f - 0.07f * (i / 8))).ToArray();
+        return Enumerable.Range(0, InventoryItemFunctions.InventoryCellCount).Select(i => Cell(name + " " + i, panel, -0.2f + 0.05f * (i % 8), 0.25f - 0.07f * (i / 8))).ToArray();
     }
 
     static GameObject ItemDetails(string name)

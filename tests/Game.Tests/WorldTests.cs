@@ -67,7 +67,7 @@ public class WorldTests
     public void TakeFailsWhenTheInventoryIsFull()
     {
         Play.World();
-        for (int i = 0; i < 32; i++) InventoryItemFunctions.AddItemToInventory(new Inventory_Longbow());
+        for (int i = 0; i < InventoryItemFunctions.InventoryCellCount; i++) InventoryItemFunctions.AddItemToInventory(new Inventory_Longbow());
         At(100, 104);
         Press("SecondaryActionButton");
         Play.Seconds(0.1f);
