@@ -448,7 +448,7 @@ public class UIFunctions : MonoBehaviour {
 	/// </summary>
 	public static void ShowBloodOverlay()
 	{
-		GameObject bloodEffect = ((GameObject)MonoBehaviour.Instantiate(Resources.Load("Prefabs/UI/BloodHitOverlay", typeof(GameObject))));
+		GameObject bloodEffect = (GameObject)MonoBehaviour.Instantiate(Resources.Load("Prefabs/UI/BloodHitOverlay", typeof(GameObject)));
 		// For legacy GUI elements, position is in viewport coordinates, so (0.5, 0.5) centres the
 		// overlay.
 		bloodEffect.transform.position = new Vector3(0.5f, 0.5f, 0f);
